@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public struct Cargo
+{
+    public void AddToWarehouse()
+    {
+    }
+}

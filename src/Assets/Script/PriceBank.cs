@@ -1,0 +1,124 @@
+using UnityEngine;
+
+public class Bank : MonoBehaviour
+{
+    private static Bank _instance;
+
+    private System.Collections.Generic.Dictionary<Goods, int> listGoods = new System.Collections.Generic.Dictionary<Goods, int>();
+    static private Bank Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                GameObject g = new GameObject("Bank");
+                _instance = g.AddComponent<Bank>();
+            }
+            return _instance;
+        }
+    }
+
+    void OnDestroy()
+    {
+        _instance = null;
+    }
+
+	static public void			IncGoods(Goods g, int c)
+	{
+        if (Instance.listGoods.ContainsKey(g))
+        {
+            Instance.listGoods[g] += c;
+
+        }
+        else
+        {
+            Instance.listGoods.Add(g, c);
+        }
+
+		GUIBank.UpdateValue(g, Instance.listGoods[g]);
+		
+		GUIInfo.UpdateEvent();
+	}
+	
+	static public void			DecGoods(Goods g, int c)
+	{
+        if (Instance.listGoods.ContainsKey(g))
+        {
+            Instance.listGoods[g] -= c;
+        }
+        else
+        {
+            Instance.listGoods.Add(g, 0);
+        }
+		
+		GUIBank.UpdateValue(g, Instance.listGoods[g]);
+		
+		GUIInfo.UpdateEvent();
+	}
+	
+	static public int			GetValue(Goods g)
+	{
+        if (!Instance.listGoods.ContainsKey(g))
+        {
+            Instance.listGoods.Add(g, 0);
+        }
+
+		return Instance.listGoods[g];
+	}
+	
+	static public bool			IsGoods(Goods g, int c)
+	{
+		if (!Instance.listGoods.ContainsKey(g)) 
+			Instance.listGoods.Add(g, 0);
+		if (Instance.listGoods[g] >= c)
+		{
+			return true;
+		}
+		return false;
+	}
+
+    static public bool IsGoods(Goods[] g, int[] c)
+	{
+		for(int i = 0; i < g.Length; i++)
+		{
+			if (!Instance.listGoods.ContainsKey(g[i])) Instance.listGoods.Add(g[i], 0);
+			if (Instance.listGoods[g[i]] < c[i])
+			{
+				return false;
+			}
+		}
+		return true;
+	}
+
+    static public void GetNoGoodsList(Goods[] nedGoods, int[] nedCount, out Goods[] g, out int[] c)
+	{
+		int count = 0;
+		for(int i = 0; i < nedGoods.Length; i++)
+		{
+			if (!Instance.listGoods.ContainsKey(nedGoods[i])) Instance.listGoods.Add(nedGoods[i], 0);
+			if (Instance.listGoods.ContainsKey(nedGoods[i]) && Instance.listGoods[nedGoods[i]] < nedCount[i])
+				count++;
+		}
+
+        g = new Goods[count];
+        c = new int[count];
+
+		int c_id = 0;
+		for(int i = 0; i < nedGoods.Length; i++)
+		{
+			if (Instance.listGoods.ContainsKey(nedGoods[i]) && Instance.listGoods[nedGoods[i]] < nedCount[i])
+			{
+				g[c_id] = nedGoods[i];
+				c[c_id++] = nedCount[i] - Instance.listGoods[nedGoods[i]];
+			}
+		}
+	}
+
+    static public System.Collections.Generic.Dictionary<Goods, int> GetList
+    {
+        get
+        {
+            return Instance.listGoods;
+        }
+    }
+}

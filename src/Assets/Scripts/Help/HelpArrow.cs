@@ -1,0 +1,94 @@
+using UnityEngine;
+
+public class HelpArrow : MonoBehaviour 
+{
+	public float distentionZ;
+	public Transform arrowTransform;
+	//==========================
+	Camera cam;
+	bool activate;
+	//==========================
+	Transform _transform;
+	void Awake()
+	{
+		useGUILayout=false;
+		_transform = transform;
+		cam = GameObject.FindGameObjectWithTag("CameraGUI").GetComponent<Camera>();
+	}
+	//==========================
+	Vector3 startY, goTo;
+	void Start () 
+	{
+		startY = arrowTransform.localPosition;
+		goTo = startY + new Vector3(0,0.5f,0);
+	}
+	//==========================
+	bool downing;
+	//==========================
+	void Update () 
+	{
+		if(activate)
+		{
+			UpdatePosition();
+			
+			if(!downing)
+			{
+				arrowTransform.localPosition += new Vector3(0, 4 * Time.deltaTime, 0);
+				if(goTo.y - arrowTransform.localPosition.y <=0)
+				{
+					downing = !downing;
+				}
+			}else{
+				arrowTransform.localPosition = Vector3.Lerp(arrowTransform.localPosition, 
+				startY, 5 * Time.deltaTime);
+				
+				if(Vector3.Distance(arrowTransform.localPosition, startY) <=0.05f)
+				{
+					downing = !downing;
+				}
+			}
+		}
+	}
+	
+	Transform pointIn;
+	bool guiPosition;
+	Vector3 moveV3 = new Vector3();
+	public void SetArrowIn(Transform tr, float a, Vector3 v3, bool guiPos)
+	{
+		guiPosition=guiPos;
+		pointIn=tr;
+		if(tr!=null)
+		{
+			_transform.localEulerAngles = new Vector3(0,0,a);
+			moveV3 = v3;
+			Show = true;
+			activate = true;
+			UpdatePosition();
+		}else{
+			Show=false;
+			activate=false;
+		}
+	}
+	//=============================
+	public bool Show
+	{
+		set
+		{
+			arrowTransform.GetComponent<Renderer>().enabled = value;
+		}
+	}
+	//==============================
+	public void UpdatePosition()
+	{
+		Ray ray;
+		if(!guiPosition)
+		{
+			ray = cam.ScreenPointToRay(Camera.main.WorldToScreenPoint(pointIn.position + moveV3));
+		}else{
+			ray = cam.ScreenPointToRay(cam.WorldToScreenPoint(pointIn.position + moveV3));
+		}
+		_transform.position = ray.GetPoint(distentionZ);
+		if(guiPosition) _transform.position += new Vector3(0,0,-0.2f);
+	}
+	
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NoDestroy : MonoBehaviour 
+{
+	//===========================================================
+	private void Start()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+}

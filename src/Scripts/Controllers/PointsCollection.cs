@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PointsCollection : MonoBehaviour 
+{
+	//===========================================================
+    public Vector3[] vectors;
+}

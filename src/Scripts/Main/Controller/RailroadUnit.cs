@@ -1,0 +1,11 @@
+using UnityEngine;
+//-------------------------------------------
+public class RailroadUnit: MonoBehaviour
+{
+void Start()
+{
+}
+void Update()
+{
+}
+}
