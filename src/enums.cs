@@ -1,3 +1,25 @@
+public enum ElementMenu // индексы кнопок SceneMenu.buttons
+{
+	BUTTON_PLAY,
+	BUTTON_OPTIONS,
+	BUTTON_GM,
+	BUTTON_SCORE,
+	BUTTON_OUR_GAME,
+	BUTTON_EXIT,
+	BUTTON_BUY,
+	BUTTON_PROFILE
+}
+
+//======================================================================
+public enum ElementSelectLevel // индексы SceneSelectLevel.levelRenders
+{
+	NOMBER_LEVEL,
+	SCORES_ALL,
+	SCORES_SPRITE_ALL,
+	SCORES_SPRITE_TEXT
+}
+
+//======================================================================
 public enum Faces // лица пользователей
 {
     None,

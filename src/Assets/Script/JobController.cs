@@ -128,7 +128,7 @@ public class JobController : MonoBehaviour
         if (ControllerInput.IsMGUIContat)
             job = null;
 
-        if (job != null && HelpController.WaitingClickOnJobs != ClickJobs.None && HelpController.WaitingClickOnJobs != job.typeJob)
+        if (job != null && HelpController.WaitingClickOnJobs != Jobs.None && HelpController.WaitingClickOnJobs != job.typeJob)
             job = null;
         return job;
     }

@@ -46,7 +46,7 @@ public class ScreenFade : MonoBehaviour
 
 	//===========================================================
 	// переключить сцену
-	public static void SwitchScene(string scene, bool loading)
+	public static void SwitchScene(string scene, bool loading = false)
 	{
 		SwitchScene(scene, loading, ALPHA_SPEED);
 	}

@@ -228,7 +228,7 @@ public class Job : MonoBehaviour
         return inMove.position;
     }
 
-    public void ShowPointer(bool show, bool redMode)
+    public void ShowPointer(bool show, bool redMode = false)
     {
         if (jobPointer != null)
         {

@@ -158,11 +158,11 @@ public class HelpElement : MonoBehaviour
 		helpController.SetJob(job);
 		HelpController.WaitingClickOnJobs = waitingClickOnJobs;
 		
-		if(face!=Faces.none)GUICharactersGame._this.ShowFace(face, facePos);
+		if(face!=Faces.None)GUICharactersGame._this.ShowFace(face, facePos);
 		if(textGUI!=null)GUICharactersGame._this.ShowDialog(textGUI, textMat, facePos);
 		if(hideDialog)GUICharactersGame._this.HideDialog(facePos);
 		if(hideFace)GUICharactersGame._this.HideFace(facePos);
-		if(facePos!=GUICharactersPosition.none)
+		if(facePos!=GUICharactersPosition.None)
 		{
 			if(showButtonNext)GUICharactersGame._this.ShowButtonNext(facePos);
 			else GUICharactersGame._this.HideButtonNext(facePos);

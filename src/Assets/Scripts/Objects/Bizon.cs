@@ -35,7 +35,7 @@ public class Bizon : Job {
 			activate = value;
 			Show = value;
 			stopper.activate = value;
-			Status = value?JobStatus.Free:JobStatus.NotActive;
+			Status = value?JobStatus.Waiting:JobStatus.None;
 			if(value)
 			{
 				Sound.Play(clipBizonShow);

@@ -21,6 +21,9 @@ public class SceneMenu : MonoBehaviour {
 		buttons[(int) ElementMenu.BUTTON_GM].eventPushOnButton      += ClickGameMode;
 		buttons[(int) ElementMenu.BUTTON_SCORE].eventPushOnButton   += ClickRecords;
 		buttons[(int) ElementMenu.BUTTON_OUR_GAME].eventPushOnButton+= ClickButtomOurGame;
+		buttons[(int) ElementMenu.BUTTON_EXIT].eventPushOnButton    += ClickExit;
+		buttons[(int) ElementMenu.BUTTON_BUY].eventPushOnButton     += ClickButtomBuy;
+		buttons[(int) ElementMenu.BUTTON_PROFILE].eventPushOnButton += ClickProfile;
 	}
 	
 	// Update is called once per frame
@@ -79,6 +82,12 @@ public class SceneMenu : MonoBehaviour {
 	/// </summary>
 	void ClickExit(MGUIButton b) {
 		MGUIPanelLoader.LoadPanel(MGUIPanels.QuestionExit);
+	}
+	/// <summary>
+	/// Кнопка - профили игроков
+	/// </summary>
+	void ClickProfile(MGUIButton b) {
+		MGUIPanelLoader.LoadPanel(MGUIPanels.Profile);
 	}
 	
 	void BlockButtons() {

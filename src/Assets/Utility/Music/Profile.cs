@@ -141,7 +141,7 @@ public static class Profile
 	}
 
 	//получить флаг
-	public static bool GetBool(Keys k, bool activePlayer)
+	public static bool GetBool(Keys k, bool activePlayer = true)
 	{
 		Deffault(k, activePlayer);
 		int val = PlayerPrefs.GetInt(GetKeyActive(k, activePlayer));		
@@ -151,7 +151,7 @@ public static class Profile
 	}
 
 	//установить целочисленное значение
-	public static void SetInt(Keys k, int i, bool activePlayer)
+	public static void SetInt(Keys k, int i, bool activePlayer = true)
 	{
 		PlayerPrefs.SetInt(GetKeyActive(k, activePlayer), i);
 		PlayerPrefs.Save();
@@ -267,7 +267,7 @@ public static class Profile
 	}
 
 	//установка линейного флага
-	public static void SetLineBool(Keys k, int numId, bool flag, int lengthLine, bool activePlayer)
+	public static void SetLineBool(Keys k, int numId, bool flag, int lengthLine, bool activePlayer = true)
 	{
 		string key = GetKeyActive(k, activePlayer);
 		DeffaultLineBool(k, lengthLine, activePlayer);
@@ -322,7 +322,7 @@ public static class Profile
 	}
 
 	//установка линейного значения(0s0s0s0s0s)
-	public static void SetLineInt(Keys k, int numId, int val, int lengthLine, bool activePlayer)
+	public static void SetLineInt(Keys k, int numId, int val, int lengthLine, bool activePlayer = true)
 	{		
 		string key = GetKeyActive(k, activePlayer);
 		DeffaultLineInt(k, lengthLine, activePlayer);
@@ -341,7 +341,7 @@ public static class Profile
 	}
 
 	//взять линейный массив
-	public static int[] GetLineInt(Keys k, bool activePlayer)
+	public static int[] GetLineInt(Keys k, bool activePlayer = true)
 	{
 		string key = GetKeyActive(k, activePlayer);
 		Deffault(k, activePlayer);

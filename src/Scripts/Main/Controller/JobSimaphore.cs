@@ -150,7 +150,7 @@ public override void PushingOn()
 if(repair==false)
 {
 bool badWork=false;
- if(BuildingWorkCenter._this.TestWorkerTo(this)!=OrderJobStatus.Ok || train.NewTrain==false || stopper.GetFirstContact==false)badWork=true;
+ if(BuildingWorkCenter._this.TestWorkerTo(this)!=WorkerMessages.None || train.NewTrain==false || stopper.GetFirstContact==false)badWork=true;
  if(rent.Stop())
   if(train.IsMoving())
    if(train.NewTrain)

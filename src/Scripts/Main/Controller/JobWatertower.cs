@@ -25,7 +25,7 @@ if(!repair)
   if(isContact && !endWorking)
    {
 	 bool badWork=false;
-	 if(BuildingWorkCenter._this.TestWorkerTo(this)!=OrderJobStatus.Ok || endWorking)badWork=true;
+	 if(BuildingWorkCenter._this.TestWorkerTo(this)!=WorkerMessages.None || endWorking)badWork=true;
      if(Status==JobStatus.Waiting || Status==JobStatus.WaitingOrderMultiClick)
        {
          ShowPointer(true,badWork);

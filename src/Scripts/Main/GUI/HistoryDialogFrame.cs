@@ -72,7 +72,7 @@ using UnityEngine;
    public void Activate()
      {
 	 activate=true;
-     if(face!=Faces.Null)HistoryDialogController._this.ShowFace(face,facePos,showingFx);
+     if(face!=Faces.None)HistoryDialogController._this.ShowFace(face,facePos,showingFx);
 	 if(textGUI!=null)HistoryDialogController._this.ShowDialog(textGUI,textMat,facePos,showingFx);
      if(hideDialog)HistoryDialogController._this.HideDialog(facePos);
      if(hideFace)HistoryDialogController._this.HideFace(facePos);
