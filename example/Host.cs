@@ -36,12 +36,14 @@ public static class Host
 		{
 			case "tap": Tap(arg); break;
 			case "drag": Drag(arg); break;
+			case "hold": Hold(arg); break;
+			case "release": Touch(Input.mousePosition, TouchPhase.Ended); break;
 			case "key": Key(arg); break;
 			case "type": Input.Type(arg.Replace("\\n", "\n").Replace("\\b", "\b")); Frames(arg.Length + 1); break;
 			case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / STEP)); break;
 			case "look": foreach (string l in Look.Lines()) Print(l); Engine.soundsPlayed.Clear(); break;
 			case "load": Engine.LoadScene(arg); break;
-			default: Print("unknown command: " + p[0] + " (tap NAME, drag NAME DX, key KEY, type TEXT, wait SECONDS, look, load SCENE)"); break;
+			default: Print("unknown command: " + p[0] + " (tap NAME, drag NAME DX, hold NAME, release, key KEY, type TEXT, wait SECONDS, look, load SCENE)"); break;
 		}
 	}
 
@@ -92,6 +94,15 @@ public static class Host
 		Touch(from, TouchPhase.Began);
 		for (int i = 1; i <= 10; i++) Touch(from + new Vector3(dx * i / 10, 0, 0), TouchPhase.Moved);
 		Touch(from + new Vector3(dx, 0, 0), TouchPhase.Ended);
+	}
+
+	/// <summary>Puts a finger on it and leaves it there (Stationary) until release.</summary>
+	static void Hold(string name)
+	{
+		GameObject go = Named(name);
+		if (go == null) return;
+		Touch(ScreenPoint(go), TouchPhase.Began);
+		Input.SetTouch(ScreenPoint(go), TouchPhase.Stationary);
 	}
 
 	static void Touch(Vector3 p, TouchPhase phase)

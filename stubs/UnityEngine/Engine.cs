@@ -268,7 +268,14 @@ namespace UnityEngine
 		{
 			if (t.IsArray) return Serializable(t.GetElementType());
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType;
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsValueType || PlainSerializable(t);
+		}
+
+		// a plain [Serializable] class (GUIStyle): Unity serializes it by value, so a copy gets its own
+		static bool PlainSerializable(Type t)
+		{
+			return t.IsClass && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
+				&& t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
 		}
 
 		static object Map(object v, Dictionary<object, object> map)
@@ -289,6 +296,12 @@ namespace UnityEngine
 			{
 				IList copy = (IList)Activator.CreateInstance(v.GetType());
 				foreach (object o in list) copy.Add(Map(o, map));
+				return copy;
+			}
+			if (PlainSerializable(v.GetType()))
+			{
+				object copy = Activator.CreateInstance(v.GetType(), true);
+				CopyFields(v, copy, v.GetType(), map);
 				return copy;
 			}
 			return v;

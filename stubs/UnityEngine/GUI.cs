@@ -4,6 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
+	[System.Serializable]
 	public class GUIStyle
 	{
 		public int fontSize;
