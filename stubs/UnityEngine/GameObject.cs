@@ -30,7 +30,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return activeSelfValue; } }
 		public bool activeInHierarchy
 		{
 			get
@@ -39,18 +38,7 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeSelf; } set { SetActive(value); } }
-		public void SetActive(bool value)
-		{
-			activeSelfValue = value;
-			if (value) Engine.AwakeHierarchy(this);
-		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in transform.AllChildren()) t.gameObject.SetActive(value);
-		}
 
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
@@ -119,7 +107,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
@@ -127,7 +114,6 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T[] GetComponents<T>() where T : class { return gameObject.GetComponents<T>(); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 	}
 
 	public class Behaviour : Component
@@ -138,7 +124,6 @@ namespace UnityEngine
 			get { return enabledValue; }
 			set { enabledValue = value; }
 		}
-		public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

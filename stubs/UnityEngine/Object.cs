@@ -22,7 +22,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name; }
-		public int GetInstanceID() { return GetHashCode(); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		public static void Destroy(Object obj, float t)
@@ -30,7 +29,6 @@ namespace UnityEngine
 			if (obj == null) return;
 			Engine.RequestDestroy(obj, t);
 		}
-		public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -61,6 +59,4 @@ namespace UnityEngine
 
 	public class HideInInspector : Attribute { }
 	public class SerializeField : Attribute { }
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	public class ExecuteInEditMode : Attribute { }
 }

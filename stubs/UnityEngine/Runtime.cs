@@ -110,7 +110,6 @@ namespace UnityEngine
 		}
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void SetInt(string key, int v) { Values[key] = v; }
 		public static void SetFloat(string key, float v) { Values[key] = v; }
 		public static void SetString(string key, string v) { Values[key] = v; }

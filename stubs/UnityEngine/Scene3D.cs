@@ -141,10 +141,9 @@ namespace UnityEngine
 
 	public class Mesh : Object
 	{
-		public Vector3[] vertices = new Vector3[0];
 		public Vector2[] uv = new Vector2[0];
 		public Mesh() { }
-		internal Mesh(Mesh m) { name = m.name + " Instance"; vertices = (Vector3[])m.vertices.Clone(); uv = (Vector2[])m.uv.Clone(); }
+		internal Mesh(Mesh m) { name = m.name + " Instance"; uv = (Vector2[])m.uv.Clone(); }
 	}
 
 	public class MeshFilter : Component

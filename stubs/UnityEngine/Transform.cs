@@ -40,10 +40,6 @@ namespace UnityEngine
 			foreach (Transform c in children.ToArray()) foreach (Transform t in c.AllChildren()) yield return t;
 		}
 
-		public Vector3 lossyScale
-		{
-			get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); }
-		}
 		public Vector3 position
 		{
 			get { return parentValue == null ? localPosition : parentValue.TransformPoint(localPosition); }
@@ -75,14 +71,5 @@ namespace UnityEngine
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 		public void Translate(Vector3 v) { position += rotation * v; }
-		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public void Rotate(Vector3 e) { Rotate(e.x, e.y, e.z); }
-		public void LookAt(Vector3 target)
-		{
-			Vector3 d = target - position;
-			float y = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
-			float x = -Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
-			rotation = Quaternion.Euler(x, y, 0);
-		}
 	}
 }
