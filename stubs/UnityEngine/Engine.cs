@@ -120,6 +120,7 @@ namespace UnityEngine
 			pendingLevel = null;
 			quit = false;
 			Time.timeScale = 1;
+			Random.Reset();
 			soundsPlayed.Clear();
 		}
 

@@ -159,7 +159,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rnd = new System.Random(1);
-		// A fixed seed so that a run of typed commands plays the same way each time.
+		// A fixed seed at each start, so that a run of typed commands plays the same way each time.
+		internal static void Reset() { rnd = new System.Random(1); }
 		public static float Range(float min, float max) { return min + (float)rnd.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
 		public static float value { get { return (float)rnd.NextDouble(); } }
