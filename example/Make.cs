@@ -17,8 +17,6 @@ public static class Make
 		return go;
 	}
 
-	public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
-
 	/// <summary>An object with a placeholder mesh and renderer.</summary>
 	public static GameObject Visual(string name, Transform parent = null, float x = 0, float y = 0, float z = 0)
 	{

@@ -20,7 +20,6 @@ namespace UnityEngine
 		public static bool quit;
 		public static readonly List<string> soundsPlayed = new List<string>();
 		public static readonly List<string> guiTexts = new List<string>();
-		public static readonly List<Exception> errors = new List<Exception>();
 
 		// --- state ---
 		static readonly List<GameObject> objects = new List<GameObject>();
@@ -85,7 +84,6 @@ namespace UnityEngine
 			try { m.Invoke(mb, args); }
 			catch (TargetInvocationException e)
 			{
-				errors.Add(e.InnerException);
 				Say("error: " + e.InnerException.GetType().Name + " in " + type.Name + "." + method + ": " + e.InnerException.Message);
 			}
 		}

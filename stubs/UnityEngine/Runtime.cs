@@ -35,7 +35,7 @@ namespace UnityEngine
 		public static void Quit() { Engine.Quit(); }
 	}
 
-	public class AsyncOperation { public bool isDone { get { return Engine.pendingLevel == null; } } }
+	public class AsyncOperation { }
 
 	public struct Resolution
 	{
