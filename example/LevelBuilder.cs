@@ -6,7 +6,9 @@ using UnityEngine;
 
 // The level scenes "Level1".."Level40", all made by one builder: every kind of job of the game, so that each can be
 // played, the train with its track, the office and its workers, the missions and the level's GUI; Level1 also holds
-// the tutorial. Objects and fields only, set as an inspector would; the values (times, prices, goods) are the level's.
+// the tutorial. Some levels start with a job to mend first: every fourth from Level3 a broken semaphore (no train
+// until it is mended), from Level4 a broken watertower and logging, from Level5 a broken bridge on the track.
+// Objects and fields only, set as an inspector would; the values (times, prices, goods) are the level's.
 // The ground (y 0) under the main camera spans x -13..13 and z -10..10: the track runs along the top (z 7) with its
 // jobs below it, the other jobs stand in two rows (z 2 and -2), the office and the mail at the foot.
 public static partial class LevelBuilder
@@ -30,10 +32,10 @@ public static partial class LevelBuilder
 		BalanceGame game = Balance(n);
 		Controllers(n);
 		track = Make.Obj("Track").transform;
-		Dictionary<string, Job> jobs = World(game).ToDictionary(j => j.name);
+		Dictionary<string, Job> jobs = World(game, n % 4 == 0, n % 4 == 1 && n > 1).ToDictionary(j => j.name);
 		Missions(jobs);
 		Gui(gui);
-		if (n == 1) Tutorial(gui, jobs["JobTree"]);
+		if (n == 1) Tutorial(gui, jobs["JobTree"], (JobMail)jobs["JobMail1"]);
 	}
 
 	static readonly Goods[] GoodsKinds = { Goods.Cash, Goods.Wood, Goods.Stone, Goods.Water };
@@ -47,6 +49,7 @@ public static partial class LevelBuilder
 		level.isTimer = true;
 		level.timer = 190 - n;   // seconds; the last 30% are the red zone
 		level.isRent = true;
+		level.SimaphoreRepair = n % 4 == 3;
 		level.rentOfLevelOnRailroad1 = level.rentOfLevelOnRailroad2 = 20 + n;
 		level.officeMaxLevel = 3;
 		ParseGoods("cash 50 wood 8 stone 6 water 3", out level.startGoods, out level.startCount);

@@ -182,7 +182,7 @@ public static partial class LevelBuilder
 		e.ico = BankIcon(e.name + "Rent", e.transform, 0, -0.8f);
 		e.icoNoTrain = Make.Mesh("IconNoTrain");
 		e.desNoTrain = Make.Mesh("Semaphore: no train waiting");
-		return Bar(e, (s, l, lr) => { s.line = l; s.lineRender = lr; });
+		return Bar(e, (s, l, lr) => { s.line = l; s.lineRender = lr; s.renders = s.renders.Concat(new[] { (MeshRenderer)lr }).ToArray(); });
 	}
 
 	// --- the level's own options panel (PanelOptions: volumes only) ---
@@ -191,14 +191,11 @@ public static partial class LevelBuilder
 	{
 		return Make.Prefab(() =>
 		{
-			GameObject go = Make.Visual("PanelOptions", null, 0, 0, 2);
-			go.layer = Make.GUI;
+			GameObject go = SceneBuilders.Backdrop("PanelOptions");
 			go.AddComponent<MGUIElement>();
-			BoxCollider shade = go.AddComponent<BoxCollider>();
-			shade.center = new Vector3(0, 0, 0.5f);
-			shade.size = new Vector3(14, 10, 0.1f);
 			PanelOptions p = go.AddComponent<PanelOptions>();
 			p.buttons = SceneBuilders.Line(go.transform, -1, -4.2f, 2, 0, 0, "OptionsBack", "OptionsOk");
+			foreach (MGUIButton b in p.buttons) b.GetComponent<Renderer>().sharedMaterial = SceneBuilders.Labels[1];
 			Func<string, float, MGUIButtonScroll> volume = (name, y) =>
 			{
 				MGUIButtonScroll knob = Make.Box(name, go.transform, 1, y, 0, 0.6f).AddComponent<MGUIButtonScroll>();
@@ -215,8 +212,9 @@ public static partial class LevelBuilder
 
 	// --- Level1: the tutorial ---
 
-	static void Tutorial(Transform gui, Job tree)
+	static void Tutorial(Transform gui, Job tree, JobMail mail)
 	{
+		mail.transform.parent.GetComponent<ControllerJobMail>().helpMode = true;   // no mail until the tutorial shows one
 		GUICharactersGame faces = Make.Obj("Characters", gui, 0, 0, 4.5f).AddComponent<GUICharactersGame>();
 		Transform t = faces.transform;
 		string[] sides = { "Right", "Left" };   // by GUICharactersPosition - 1
@@ -261,6 +259,14 @@ public static partial class LevelBuilder
 				e.goodsIs = true;
 				e.hideDialogOnEnd = e.hideFaceOnEnd = true;
 				Point(e, true, wood);
+			}),
+			Step(steps, "A letter! Tap it: a worker picks it up for cash.", e =>
+			{
+				e.showMail = mail;
+				e.waitingClickOnJobs = mail.typeJob;
+				e.job = mail;
+				e.hideDialogOnEnd = e.hideFaceOnEnd = true;
+				Point(e, false, mail.transform);
 			}),
 			Step(steps, "Now do the missions below before the time runs out!", e =>
 			{

@@ -6,7 +6,7 @@ using UnityEngine;
 // The level's world: the office with its workers, one job of each kind, the train and its stoppers, the rent.
 public static partial class LevelBuilder
 {
-	static IEnumerable<Job> World(BalanceGame game)
+	static IEnumerable<Job> World(BalanceGame game, bool brokenTrade, bool bridgeOnTrack)
 	{
 		GameObject rentObject = Make.Obj("Rent");
 		rentObject.tag = "Rent";
@@ -21,8 +21,8 @@ public static partial class LevelBuilder
 		yield return Bizon(game, -10);
 		yield return Simaphore(-6);
 		yield return Station(-2);
-		yield return TrainTrade<JobWatertower>("JobWatertower", Jobs.Watertower, 2, "water 3", WorkerAnimation.water, "Watertower: fills the engine with water");
-		yield return TrainTrade<JobLogging>("JobLogging", Jobs.Logging, 6, "wood 3", WorkerAnimation.boards, "Logging: loads wood on the train");
+		yield return TrainTrade<JobWatertower>("JobWatertower", Jobs.Watertower, 2, "water 3", WorkerAnimation.water, "Watertower: fills the engine with water", brokenTrade);
+		yield return TrainTrade<JobLogging>("JobLogging", Jobs.Logging, 6, "wood 3", WorkerAnimation.boards, "Logging: loads wood on the train", brokenTrade);
 		yield return Railroad(10);
 		// the middle row
 		yield return Tree("JobTree", -11, 2);
@@ -32,7 +32,7 @@ public static partial class LevelBuilder
 		yield return Well(7);
 		yield return Stages<JobRiverWall>("JobRiverWall", Jobs.JobRiverWall, 11, 2, "River wall: build it in three stages", "stone 2", 3);
 		// the lower row
-		yield return Stages<JobCollectionRepair>("JobCollectionRepair", Jobs.RailroadBridge, -11, -2, "Bridge: mend it in two stages", "wood 2", 2);
+		yield return Bridge(bridgeOnTrack);
 		yield return Repair<JobRepair>("JobRepair", Jobs.Sawmill, -7, -2, "Sawmill", "wood 2", "cash 3", "wood 4", WorkerAnimation.swingaxe, 0);
 		yield return Factory(-3.5f);
 		yield return WaterPump(3.5f);
@@ -222,6 +222,15 @@ public static partial class LevelBuilder
 		return job;
 	}
 
+	/// <summary>The bridge: in the lower row, or on the track between the bison and the semaphore, where its stopper holds
+	/// the train until it is mended.</summary>
+	static JobCollectionRepair Bridge(bool onTrack)
+	{
+		JobCollectionRepair b = Stages<JobCollectionRepair>("JobCollectionRepair", Jobs.RailroadBridge, onTrack ? -8 : -11, onTrack ? 5 : -2, "Bridge: mend it in two stages", "wood 2", 2);
+		if (onTrack) b.stoper = Stopper("StopperBridge", -8, 0, true);
+		return b;
+	}
+
 	static JobStation Station(float x)
 	{
 		JobStation s = Stages<JobStation>("JobStation", Jobs.Station, x, 5, "Station: mend it in two stages", "wood 2 stone 1", 2);
@@ -296,9 +305,9 @@ public static partial class LevelBuilder
 	}
 
 	/// <summary>The watertower and the logging: they sell to a train stopped at them.</summary>
-	static T TrainTrade<T>(string name, Jobs type, float x, string pay, WorkerAnimation work, string title) where T : JobBuildingBarterTrain
+	static T TrainTrade<T>(string name, Jobs type, float x, string pay, WorkerAnimation work, string title, bool broken) where T : JobBuildingBarterTrain
 	{
-		T job = Repair<T>(name, type, x, 5, title.Split(':')[0], "wood 2", pay, "cash 20", work, 0, false);
+		T job = Repair<T>(name, type, x, 5, title.Split(':')[0], "wood 2", pay, "cash 20", work, 0, broken);
 		job.balance.cargo = false;
 		job.infoDescriptionsPastRepair = Make.Mesh(title + " for 20 cash when a train stops");
 		job.stopper = Stopper("Stopper" + name.Substring(3), x, 0, true);

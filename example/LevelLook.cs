@@ -14,6 +14,8 @@ public static class LevelLook
 		GUIBank bank = Object.FindObjectOfType<GUIBank>();
 		yield return "goods: " + string.Join(", ", bank.listElements.Select((e, i) => ((Goods)(i + 1)).ToString().ToLower() + " " + Shown(e.number)));
 		yield return Timer();
+		Renderer noTime = Object.FindObjectOfType<GUILevelTimer>().renderNoTimer;
+		if (noTime.enabled) yield return "no-time sign: " + noTime.name;
 		yield return "level " + Shown(Object.FindObjectOfType<GUINumberLevel>().num) + ", scores " + Shown(Object.FindObjectOfType<Scores>().num);
 		foreach (MissionBlock m in Object.FindObjectsOfType<MissionBlock>().OrderBy(b => b.blockID).Where(b => b.pixel.GetComponent<Renderer>().enabled))
 			yield return "mission " + (m.blockID + 1) + ": " + m.text.sharedMesh.name + (m.endMission ? " - done" : " - left " + Shown(m.num));
@@ -81,20 +83,23 @@ public static class LevelLook
 		Job near = Object.FindObjectsOfType<Job>().OrderBy(j => w.GetDistanceTo(j.GetPointForMove())).First();
 		string where = w.GetDistanceTo(near.GetPointForMove()) < 0.5f ? "at " + near.name : string.Format("at ({0:0.0}, {1:0.0})", p.x, p.z);
 		if (!w.IsJob && !w.IsMoving) return "free, in the office";
-		return (w.IsJob ? "busy" : "done") + ", " + (w.IsMoving ? "walking " : "") + where;
+		GUITimerWork timer = Object.FindObjectsOfType<GUITimerWork>().FirstOrDefault(t => t.renders[0].enabled && w.GetDistanceTo(t.transform.position) < 0.5f);
+		return (w.IsJob ? "busy" : "done") + ", " + (w.IsMoving ? "walking " : "") + where
+			+ (timer != null ? ", work timer " + Mathf.RoundToInt(timer.line.localScale.x * 100) + "%" : "");
 	}
 
 	static string Info()
 	{
-		if (GUIInfo.GetOpenInfo == InfoType.None) return "info: -";
+		GUIInfoSimaphore sem = Object.FindObjectOfType<GUIInfoSimaphore>();
+		string bar = sem.lineRender.enabled ? "; rent bar " + Mathf.RoundToInt(sem.line.localScale.x * 100) + "%" : "";
+		if (GUIInfo.GetOpenInfo == InfoType.None) return "info: -" + bar;
 		GUIInfo info = Object.FindObjectOfType<GUIInfo>();
 		List<string> s = new List<string> { "info " + GUIInfo.GetOpenInfo + (info.fonRender.enabled && info.fonMeshFilter.sharedMesh == info.listFon[1] ? " (red)" : "") };
 		if (info.descriptionRender.enabled) s.Add("\"" + info.description.sharedMesh.name + "\"");
 		foreach (GUIInfoElementLineIco line in Object.FindObjectsOfType<GUIInfoElementLineIco>().Where(l => l.titleRender.enabled))
 			s.Add(line.titleMeshFilter.sharedMesh.name + " " + Goods(line.icons));
-		GUIInfoSimaphore sem = Object.FindObjectOfType<GUIInfoSimaphore>();
 		if (sem.ico.icoRender.enabled) s.Add("rent " + Goods(sem.ico));
-		return string.Join("; ", s);
+		return string.Join("; ", s) + bar;
 	}
 
 	static string Goods(params GUIElementBank[] icons)

@@ -22,11 +22,15 @@ public static class Look
 		string[] texts = Object.FindObjectsOfType<TextMesh>().Where(t => t.text != "" && Shown(t)).GroupBy(t => t.text)
 			.Select(g => g.Count() > 1 ? "\"" + g.Key + "\" x" + g.Count() : Plain(g.First().name) + " \"" + g.Key + "\"").ToArray();
 		if (texts.Length > 0) yield return "texts: " + string.Join("; ", texts);
+		string[] labels = Object.FindObjectsOfType<Renderer>().Where(r => r.enabled && SceneBuilders.Labels.Contains(r.sharedMaterial))
+			.Select(r => r.sharedMaterial.mainTexture.name).Distinct().ToArray();
+		if (labels.Length > 0) yield return "labels: " + string.Join(", ", labels);
 		if (Engine.guiTexts.Count > 0) yield return "gui: " + string.Join(" | ", Engine.guiTexts);
 		string[] buttons = Object.FindObjectsOfType<MGUIButton>().Where(b => !(b is BookButton) && Reachable(b))
 			.Select(b => Plain(b.name) + (b.chickPointHide ? (b.chickPoint ? " [ ]" : " [x]") : "")).ToArray();
 		if (buttons.Length > 0) yield return "buttons: " + string.Join(", ", buttons);
 		foreach (string l in Sound()) yield return l;
+		yield return "screen: " + Screen.currentResolution + (Screen.fullScreen ? " full screen" : " window");
 		foreach (string l in Player()) yield return l;
 		if (Application.loadedLevelName.StartsWith("Level")) foreach (string l in LevelLook.Lines()) yield return l;
 	}
@@ -112,10 +116,13 @@ public static class Look
 		int active = Profile.ActiveProfile;
 		string[] names = Profile.GetNames();
 		yield return "profiles: " + string.Join(", ", names.Select((n, i) => n == "" ? null : i + " " + n + (i == active ? " (active)" : "")).Where(n => n != null));
-		Func<Profile.Keys, int> count = k => Profile.GetLineBool(k, true).Count(b => b);
-		Func<Profile.Keys, string> yes = k => Profile.GetBool(k, true) ? "yes" : "no";
+		// the player's keys as Profile names them, read as they are saved (Profile's getters would save the defaults)
+		Func<Profile.Keys, string> key = k => active + "#" + k;
+		Func<Profile.Keys, int> count = k => PlayerPrefs.HasKey(key(k)) ? PlayerPrefs.GetString(key(k)).Count(c => c == '1')
+			: k != Profile.Keys.LevelOpen ? 0 : Profile.IsCheatcode() ? Profile.MAX_LEVEL : 1;
+		Func<Profile.Keys, string> yes = k => PlayerPrefs.GetInt(key(k), k == Profile.Keys.GameModeMulticlick ? 1 : 0) == 1 ? "yes" : "no";
 		yield return "progress of " + names[active] + ": levels open " + count(Profile.Keys.LevelOpen) + ", ended " + count(Profile.Keys.LevelEnd)
-			+ ", in time " + count(Profile.Keys.LevelFastEnd) + ", scores " + Profile.GetInt(Profile.Keys.PlayerScores, true)
+			+ ", in time " + count(Profile.Keys.LevelFastEnd) + ", scores " + PlayerPrefs.GetInt(key(Profile.Keys.PlayerScores))
 			+ "; mode chosen " + yes(Profile.Keys.GameModeFirstOpenPanel) + ", multiclick " + yes(Profile.Keys.GameModeMulticlick)
 			+ ", no time " + yes(Profile.Keys.GameModeNoTime) + "; story seen " + yes(Profile.Keys.FirstShowHistory);
 	}

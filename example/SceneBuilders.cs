@@ -7,9 +7,18 @@ using UnityEngine;
 public static partial class SceneBuilders
 {
 	public static readonly string[] Languages = { "English", "Russian", "German", "French" };
+	/// <summary>The label pictures of the menu, the panels and the story: material assets, so made once a run and shared
+	/// by every scene; they show English until Multilanguage puts another language's textures on them.</summary>
+	public static Material[] Labels;
 
 	public static void Register()
 	{
+		Labels = new[] { "MenuLabels", "PanelLabels", "StoryLabels" }.Select(n =>
+		{
+			Material m = Make.Material(n);
+			m.mainTexture = Make.Texture(n + Languages[0]);
+			return m;
+		}).ToArray();
 		Engine.scenes["Logo"] = LogoScene;
 		Engine.scenes["SelectFlag"] = SelectFlagScene;
 		Engine.scenes["Loading"] = LoadingScene;
@@ -113,12 +122,11 @@ public static partial class SceneBuilders
 		GameObject go = Make.Obj("Multilanguage");
 		Multilanguage m = go.AddComponent<Multilanguage>();
 		m.loadText = true;
-		Material[] labels = { Make.Material("MenuLabels"), Make.Material("PanelLabels"), Make.Material("StoryLabels") };
 		m.banks = Languages.Select(lang =>
 		{
 			MultilanguageBank bank = Make.Obj("Bank" + lang, go.transform).AddComponent<MultilanguageBank>();
-			bank.materials = labels;
-			bank.textures = labels.Select(l => Make.Texture(l.name + lang)).ToArray();
+			bank.materials = Labels;
+			bank.textures = Labels.Select(l => Make.Texture(l.name + lang)).ToArray();
 			return bank;
 		}).ToArray();
 		m.localizations = Languages.Select((lang, i) => Make.Prefab(() => LocalizationObject(i))).ToArray();

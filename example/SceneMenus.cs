@@ -41,6 +41,7 @@ public static partial class SceneBuilders
 		// in ElementMenu order
 		menu.buttons = Line(g, -4, 3.5f, 0, -1, 0, "ButtonPlay", "ButtonOptions", "ButtonGameMode", "ButtonRecords",
 			"ButtonOurGames", "ButtonExit", "ButtonBuy", "ButtonProfile");
+		foreach (MGUIButton b in menu.buttons) b.GetComponent<Renderer>().sharedMaterial = Labels[0];
 		PanelLoader();
 		MusicController(ControllerMusic.MusicTheme.Menu);
 		SoundBank();
@@ -127,7 +128,7 @@ public static partial class SceneBuilders
 			f.face = lines[i].face;
 			f.facePos = lines[i].pos;
 			f.textGUI = Make.Mesh(lines[i].line);
-			f.textMat = Make.Material("StoryText");
+			f.textMat = Labels[2];
 			f.showingFx = true;
 			f.hideDialogOnEnd = true;
 			next = f;

@@ -47,12 +47,13 @@ public static partial class SceneBuilders
 			GameObject go = Backdrop(name);
 			T panel = go.AddComponent<T>();
 			MGUIButton[] buttons = Line(go.transform, 1 - row.Length, -4.2f, 2, 0, 0, row);
+			foreach (MGUIButton b in buttons) b.GetComponent<Renderer>().sharedMaterial = Labels[1];
 			panel.buttons = more == null ? buttons : buttons.Concat(more(panel, go.transform)).ToArray();
 			return go;
 		});
 	}
 
-	static GameObject Backdrop(string name)
+	public static GameObject Backdrop(string name)
 	{
 		GameObject go = Make.Visual(name, null, 0, 0, 2);
 		go.layer = Make.GUI;
@@ -123,6 +124,7 @@ public static partial class SceneBuilders
 		c.renderIsRecord = Visual("NewRecord", t, 4, 3);
 		c.starRender = Visual("Star", t, 4, 0);
 		c.starTransform = c.starRender.transform;
+		c.starTransform.localScale = new Vector3(2.5f, 2.5f, 2.5f);   // doubled at Start, it shrinks to 4 and strikes (Shock)
 		c.clipShock = Make.Clip("StarShock");
 		c.fxConfit = Make.Prefab(() => Make.Visual("Confetti"));
 		c.prefFxFireworksOnScreen = Make.Prefab(Fireworks);

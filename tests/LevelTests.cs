@@ -94,6 +94,7 @@ public class MissionTests
 		int total = Scores.GetScoresOnThisLevel();
 		Assert.True(total > Scores.GetScores(ScoresType.Level));
 		Assert.True(Host.Find("NewRecord").GetComponent<Renderer>().enabled);
+		Assert.Contains("StarShock", Engine.soundsPlayed);   // in time: the star strikes
 
 		p.Do("tap CongratulationsNext", "wait 1");
 		Assert.True(Profile.GetLineBool(Profile.Keys.LevelEnd, true)[1]);
@@ -172,6 +173,9 @@ public class TutorialTests
 		p.Do("tap JobTree", "wait 1");
 		Assert.StartsWith("The worker brings", Says(1));
 		p.Do("wait 8");
+		Assert.StartsWith("A letter", Says(1));
+		Assert.True(Host.Find("JobMail1").GetComponent<JobMail>().Show);
+		p.Do("tap JobMail1", "wait 1");
 		Assert.StartsWith("Now do the missions", Says(0));
 		p.Do("tap HelpNextRight", "wait 1");
 		Assert.False(HelpController.Activate());
@@ -186,6 +190,8 @@ public class TutorialTests
 		p.Do("tap ClickToStart", "tap JobTree", "wait 0.1");
 		Assert.True(GUILevelTimer.ClickToStart);
 		Assert.Equal(JobStatus.WorkerMove, Lv.Status("JobTree"));
+		p.Do("wait 7");
+		Assert.Contains(Object.FindObjectsOfType<JobMail>(), m => m.Show);   // the mail held for the tutorial comes
 	}
 }
 
@@ -196,6 +202,7 @@ public class TrainTests
 	{
 		Play p = Lv.Start().Do("wait 22");
 		Assert.True(ControllerRent._this.Stop());
+		Assert.False(Host.Find("InfoSimaphoreBar").GetComponent<Renderer>().enabled);   // no info open, no rent bar
 		Assert.Equal("SemaphoreRed", Host.Find("SemaphoreLight").GetComponent<MeshFilter>().sharedMesh.name);
 		float x = Train._this.trDirection.position.x;
 		p.Do("wait 2");
@@ -204,6 +211,26 @@ public class TrainTests
 		Assert.Equal(50 + 22, Lv.Has(Goods.Cash));
 		Assert.Contains("RentCoins", Engine.soundsPlayed);
 		Assert.True(Train._this.trDirection.position.x > x + 3);
+	}
+
+	[Fact]
+	public void ABrokenSemaphoreKeepsTheTrainAwayUntilMended()
+	{
+		Play p = new Play("Level3").Do("wait 0.3", "tap ClickToStart", "wait 22");
+		Assert.False(Train._this.IsMoving());
+		p.Do("tap JobSimaphore", "wait 14");
+		Assert.Equal(8 - 2, Lv.Has(Goods.Wood));
+		Assert.True(Host.Find("StopperSemaphore").GetComponent<TrainStopper>().IsTrain);
+		Assert.Equal("SemaphoreRed", Host.Find("SemaphoreLight").GetComponent<MeshFilter>().sharedMesh.name);
+	}
+
+	[Fact]
+	public void ABrokenBridgeHoldsTheTrainUntilBothStagesAreDone()
+	{
+		Play p = new Play("Level5").Do("wait 0.3", "tap ClickToStart", "wait 22", "tap JobCollectionRepair", "wait 7");
+		Assert.True(Host.Find("StopperBridge").GetComponent<TrainStopper>().IsTrain);   // one stage of two: still held
+		p.Do("tap JobCollectionRepair", "wait 12");
+		Assert.True(Host.Find("StopperSemaphore").GetComponent<TrainStopper>().IsTrain);
 	}
 }
 
@@ -223,6 +250,18 @@ public class TradeTests
 		Assert.Equal(4 - 3, Lv.Has(Goods.Wood));
 		Assert.Equal(50 + 22 + 15 + 40, Lv.Has(Goods.Cash));
 		Assert.False(Train._this.IsMoving());   // gone
+	}
+
+	[Fact]
+	public void ABrokenWatertowerIsMendedFirst_ThenItsStopperHoldsTheTrain()
+	{
+		Play p = new Play("Level4").Do("wait 0.3", "tap ClickToStart");
+		TrainStopper stopper = Host.Find("StopperWatertower").GetComponent<TrainStopper>();
+		Assert.False(stopper.activate);
+		p.Do("tap JobWatertower", "wait 7");
+		Assert.Equal(8 - 2, Lv.Has(Goods.Wood));
+		Assert.False(Host.Find("JobWatertower").GetComponent<JobWatertower>().repair);
+		Assert.True(stopper.activate);
 	}
 }
 
@@ -288,7 +327,9 @@ public class MusicTests
 	[Fact]
 	public void TheLevelsVolumeSlidersMuteAtTheLow()
 	{
-		Play p = Lv.Start().Do("tap ButtonMenu", "tap MenuOptions", "drag VolumeMusic -200", "drag VolumeSound -200", "wait 0.1");
+		Play p = Lv.Start().Do("tap ButtonMenu", "tap MenuOptions", "drag VolumeMusic -15");
+		Assert.InRange(Music().volume, 0.5f, 0.99f);   // a little to the left, a little lower
+		p.Do("drag VolumeMusic -200", "drag VolumeSound -200", "wait 0.1");
 		Assert.True(Music().mute);
 		Assert.Equal(0, Sound.GetVolume, 2);
 		Engine.soundsPlayed.Clear();

@@ -17,12 +17,14 @@ public class StartTests
 		p.Do("wait 4");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.Equal("Willkommen, ", Localization._this._welcome);
+		Assert.Contains("labels: MenuLabelsGerman", Look.Lines());
 
 		p.output.Clear();
 		Host.Start("Logo", p.output.Add);   // the same PlayerPrefs
 		p.Do("wait 10");
 		Assert.Equal(new[] { "level loaded: Logo", "level loaded: SelectFlag", "level loaded: Loading", "level loaded: Menu" }, p.output);
 		Assert.Equal("Willkommen, ", Localization._this._welcome);
+		Assert.Contains("labels: MenuLabelsGerman", Look.Lines());
 	}
 }
 
@@ -125,6 +127,8 @@ public class OptionsTests
 		Assert.Contains("screen: " + chosen.Replace("x", " x ") + " window", p.output);
 		Assert.Equal(chosen, Profile.GetInt(Profile.Keys.ResolutionWidth, false) + "x" + Profile.GetInt(Profile.Keys.ResolutionHeight, false));
 		Assert.False(Profile.GetBool(Profile.Keys.FullScreen, false));
+		Host.Start("Menu", p.output.Add);   // the same PlayerPrefs: the player starts in the mode it had
+		Assert.Contains("screen: " + chosen.Replace("x", " x ") + " window", Look.Lines());
 	}
 }
 
@@ -133,7 +137,7 @@ public class ProfileTests
 	[Fact]
 	public void CreateByTypedName_Select_Rename_Delete_AndAnEmptyNameIsRefused()
 	{
-		Play p = new Play("Menu").Do("tap ButtonProfile", "tap Profile1", "type Ann\\n", "tap ProfileOk", "wait 0.1");
+		Play p = new Play("Menu").Do("tap ButtonProfile", "tap Profile1", "type Ann\\n", "tap ProfileOk", "wait 0.1", "look");
 		Assert.Equal(1, Profile.ActiveProfile);
 		Assert.Equal("Ann", Profile.GetName(1));
 
@@ -144,9 +148,10 @@ public class ProfileTests
 		p.Do("tap ButtonProfile", "tap Profile0", "tap ProfileOk", "wait 0.1");
 		Assert.Equal(0, Profile.ActiveProfile);
 
-		p.Do("tap ButtonProfile", "tap Profile1", "type \\b\\b\\bBob", "tap ProfileOk", "wait 0.1");
-		Assert.Equal("Bob", Profile.GetName(1));
+		p.Do("tap ButtonProfile", "tap Profile1", "type \\b\\b\\bcheatcode", "tap ProfileOk", "wait 0.1");
+		Assert.Equal(Profile.CHEATCODE, Profile.GetName(1));
 		Assert.Equal(1, Profile.ActiveProfile);
+		Assert.True(Profile.GetLineBool(Profile.Keys.LevelOpen, true)[Profile.MAX_LEVEL - 1]);   // looking saved no default
 
 		p.Do("tap ButtonProfile", "tap ProfileRemove1", "wait 0.1", "tap RemoveYes", "wait 0.1");
 		Assert.False(Profile.PlayerIs(1));

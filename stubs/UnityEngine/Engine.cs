@@ -119,6 +119,7 @@ namespace UnityEngine
 			quit = false;
 			Time.timeScale = 1;
 			Random.Reset();
+			Screen.Load();
 			soundsPlayed.Clear();
 		}
 

@@ -55,10 +55,22 @@ namespace UnityEngine
 			new Resolution { width = 1920, height = 1080, refreshRate = 60 },
 		};
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		// a player keeps the last mode among its PlayerPrefs and starts in it
+		const string WIDTH = "Screenmanager Resolution Width", HEIGHT = "Screenmanager Resolution Height", FULL = "Screenmanager Is Fullscreen mode";
 		public static void SetResolution(int w, int h, bool full)
 		{
 			width = w; height = h; fullScreen = full;
+			PlayerPrefs.SetInt(WIDTH, w);
+			PlayerPrefs.SetInt(HEIGHT, h);
+			PlayerPrefs.SetInt(FULL, full ? 1 : 0);
+			PlayerPrefs.Save();
 			Engine.Say("screen: " + w + " x " + h + (full ? " full screen" : " window"));
+		}
+		internal static void Load()
+		{
+			width = PlayerPrefs.GetInt(WIDTH, 1024);
+			height = PlayerPrefs.GetInt(HEIGHT, 768);
+			fullScreen = PlayerPrefs.GetInt(FULL, 1) == 1;
 		}
 	}
 
