@@ -189,16 +189,12 @@ public static partial class LevelBuilder
 
 	static GameObject OptionsPanel()
 	{
-		return Make.Prefab(() =>
+		return SceneBuilders.Panel<PanelOptions>("PanelOptions", (p, t) =>
 		{
-			GameObject go = SceneBuilders.Backdrop("PanelOptions");
-			go.AddComponent<MGUIElement>();
-			PanelOptions p = go.AddComponent<PanelOptions>();
-			p.buttons = SceneBuilders.Line(go.transform, -1, -4.2f, 2, 0, 0, "OptionsBack", "OptionsOk");
-			foreach (MGUIButton b in p.buttons) b.GetComponent<Renderer>().sharedMaterial = SceneBuilders.Labels[1];
+			t.gameObject.AddComponent<MGUIElement>();
 			Func<string, float, MGUIButtonScroll> volume = (name, y) =>
 			{
-				MGUIButtonScroll knob = Make.Box(name, go.transform, 1, y, 0, 0.6f).AddComponent<MGUIButtonScroll>();
+				MGUIButtonScroll knob = Make.Box(name, t, 1, y, 0, 0.6f).AddComponent<MGUIButtonScroll>();
 				knob.SizeScroll = 2;
 				knob.speed = 100;
 				return knob;
@@ -206,8 +202,8 @@ public static partial class LevelBuilder
 			p.buttonVollumeMusic = volume("VolumeMusic", 1.5f);
 			p.buttonVollumeSound = volume("VolumeSound", 0);
 			p.clip = Snd("VolumeCheck");
-			return go;
-		});
+			return new MGUIButton[0];
+		}, "OptionsBack", "OptionsOk");
 	}
 
 	// --- Level1: the tutorial ---

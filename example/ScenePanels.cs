@@ -40,7 +40,7 @@ public static partial class SceneBuilders
 
 	/// <summary>A panel prefab: a backdrop that takes the touches behind it, the row of buttons along its foot, and
 	/// what `more` adds (returning the buttons that follow the row in MGUIPanel.buttons).</summary>
-	static GameObject Panel<T>(string name, Func<T, Transform, MGUIButton[]> more, params string[] row) where T : MGUIPanel
+	public static GameObject Panel<T>(string name, Func<T, Transform, MGUIButton[]> more, params string[] row) where T : MGUIPanel
 	{
 		return Make.Prefab(() =>
 		{
@@ -53,7 +53,7 @@ public static partial class SceneBuilders
 		});
 	}
 
-	public static GameObject Backdrop(string name)
+	static GameObject Backdrop(string name)
 	{
 		GameObject go = Make.Visual(name, null, 0, 0, 2);
 		go.layer = Make.GUI;
