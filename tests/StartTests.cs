@@ -219,13 +219,16 @@ public class LevelSelectTests
 	}
 
 	[Fact]
-	public void Level8GoesToTheDemoScreen_WhoseButtonsBuyAndGoBack()
+	public void Level8GoesToTheDemoScreen_WhoseAdShows_AndWhoseButtonsBuyAndGoBack()
 	{
 		Play p = new Play("SelectLevel");
 		Profile.SetLineBool(Profile.Keys.LevelOpen, 7, true, Profile.MAX_LEVEL);
 		Profile.SetBool(Profile.Keys.FirstShowHistorySelectLevel, true, true);
+		Profile.SetBool(Profile.Keys.FirstShowHistory, true, true);
 		p.Do("wait 0.1", "tap Book8", "wait 0.3", "tap ButtonPlay", "wait 4");
 		Assert.Equal("DemoSpecialScreen", Application.loadedLevelName);
+		p.Do("wait 1", "tap AdDownload");   // the ad on our games shows after its pause
+		Assert.Contains("open url: https://play.google.com/store/apps/developer?id=Example+Studio", p.output);
 		p.Do("tap ButtonBuy", "tap ButtonBack", "wait 2");
 		Assert.Contains("open url: market://details?id=com.valvino.nextstophd", p.output);
 		Assert.Equal("Menu", Application.loadedLevelName);

@@ -109,13 +109,13 @@ public class OurGamesBanners : MonoBehaviour {
 	
 	private string GetUrlToList{
 		get{
-			return "c:/0Site/DataGames/"+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+DATA_URL3;
+			return DATA_URL+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+DATA_URL3;
 		}
 	}
 
 	private string GetUrlFolder{
 		get{
-			return "c:/0Site/DataGames/"+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+"/";
+			return DATA_URL+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+"/";
 		}
 	}	
 }

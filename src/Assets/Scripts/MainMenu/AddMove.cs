@@ -42,8 +42,6 @@ public class AddMove : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		NextMove();
-
 		if (pause > 0) 
 		{
 			if ((pause -= Time.deltaTime) <=0) 
