@@ -34,9 +34,7 @@ public class ControllerJobBizon : MonoBehaviour
 			if((timerToShow -= Time.deltaTime) <= 0)
 			{
 				showing = true;
-				int _count = Random.Range(0,listBizon.Count);
-
-				listBizon[_count].ActivateBizon = true;
+				listBizon[Random.Range(0,listBizon.Count)].ActivateBizon = true;
 
 				timerToShow = Random.Range(balance._timerToShowBizonFrom, balance._timerToShowBizonTo);
 

@@ -39,8 +39,7 @@ public class ControllerJobMail : MonoBehaviour
 				{
 					if((timerToShow -= Time.deltaTime) <= 0)
 					{
-						int _count = Random.Range(0,listMail.Count);
-						JobMail _mail = listMail[_count];
+						JobMail _mail = listMail[Random.Range(0,listMail.Count)];
 						_mail.Show = true;
 						listMail.Remove(_mail);
 						timerToShow = Random.Range(BalanceLevel._this.timerToShowMailBox - 1, BalanceLevel._this.timerToShowMailBox + 2);
@@ -51,7 +50,7 @@ public class ControllerJobMail : MonoBehaviour
 		}
 	}
 
-	public static void Actiate(JobMail m)
+	public static void Add(JobMail m)
 	{
 		_this.listMail.Add(m);
 	}

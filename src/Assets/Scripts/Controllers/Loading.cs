@@ -59,7 +59,7 @@ public class Loading : MonoBehaviour
 			if (countDot > 3) countDot = 0;
 			for (int i = 0; i < dots.Length; i++)
 			{
-				dots[i].enabled = (i < countDot) ? true : false;
+				dots[i].enabled = i < countDot;
 			}
 		}
 	}
@@ -69,7 +69,7 @@ public class Loading : MonoBehaviour
 	{
 		get 
 		{ 
-			if (levelName == string.Empty) levelName = "Menu";
+			if (levelName == string.Empty) levelName = Scenes.NameMenu;
 			return levelName; 
 		}
 		

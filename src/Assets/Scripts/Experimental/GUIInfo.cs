@@ -103,21 +103,21 @@ public class GUIInfo : MonoBehaviour
 		description.mesh = listDescriptionsJob[i];
 	}
 
-	public void SetIcoAndDescription(Mesh i, Mesh d)
+	public void SetIcoAndDescription(Mesh icoMesh, Mesh descriptionMesh)
 	{
-		if (i != null)
+		if (icoMesh != null)
 		{
 			icoRender.enabled = true;
-			ico.mesh = i;
+			ico.mesh = icoMesh;
 		}
 		else
 		{
 			icoRender.enabled = false;
 		}
-		if (d != null)
+		if (descriptionMesh != null)
 		{
 			descriptionRender.enabled = true;
-			description.mesh = d;
+			description.mesh = descriptionMesh;
 		}
 		else
 		{

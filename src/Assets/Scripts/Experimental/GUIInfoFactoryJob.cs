@@ -6,13 +6,13 @@ public class GUIInfoFactoryJob : GUIInfoElement
 	public Transform line = null;
 	JobFactory jobFactory;
 
-	public override void Activate(GUIInfo i, Job job)
+	public override void Activate(GUIInfo info, Job job)
 	{
-		base.Activate(i, job);
+		base.Activate(info, job);
 		jobFactory = job as JobFactory;
 		if (jobFactory != null)
 		{
-			SetLineRent = jobFactory.GetTimeWorking;
+			SetLineProgress = jobFactory.GetTimeWorking;
 		}
 	}
 
@@ -21,7 +21,7 @@ public class GUIInfoFactoryJob : GUIInfoElement
 		base.Update();
 		if (showing && jobFactory != null)
 		{
-			SetLineRent = jobFactory.GetTimeWorking;
+			SetLineProgress = jobFactory.GetTimeWorking;
 		}
 	}
 
@@ -33,7 +33,7 @@ public class GUIInfoFactoryJob : GUIInfoElement
 		}
 	}
 
-	public float SetLineRent
+	public float SetLineProgress
 	{
 		set
 		{

@@ -4,10 +4,10 @@ public class GUIInfoNoGoodsJob : GUIInfoElement
 {
 	public GUIInfoElementLineIco line = null;
 
-	public override void Activate(GUIInfo i, Job job)
+	public override void Activate(GUIInfo info, Job job)
 	{
 		//set
-		base.Activate(i, job);
+		base.Activate(info, job);
 		//create && clear
 		line.Show = false;
 		Goods[] goOut;

@@ -5,10 +5,10 @@ public class GUIInfoPriceJob : GUIInfoElement
 	public GUIInfoElementLineIco[] lines = null;
 	Vector3 startPosition = Vector3.zero;
 
-	public override void Activate(GUIInfo i, Job job)
+	public override void Activate(GUIInfo info, Job job)
 	{
 		//set
-		base.Activate(i, job);
+		base.Activate(info, job);
 		//create && clear
 		ClearLines();
 		int posLine = 0;

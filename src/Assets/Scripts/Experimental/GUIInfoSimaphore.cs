@@ -15,14 +15,14 @@ public class GUIInfoSimaphore : GUIInfoElement
 		train = Train.Get();
 	}
 
-	public override void Activate(GUIInfo i, Job job)
+	public override void Activate(GUIInfo info, Job job)
 	{
-		base.Activate(i, job);
+		base.Activate(info, job);
 		ico.Set(Goods.Cash, BalanceLevel._this.GetRentOnLevel());
 		if (!train.IsMoving() || !(job as JobSimaphore).stopper.IsTrain)
 		{
-			i.SetIcoAndDescription(icoNoTrain, desNoTrain);
-			i.SetFone(2);//red fone
+			info.SetIcoAndDescription(icoNoTrain, desNoTrain);
+			info.SetFone(2);//red fone
 		}
 		UpdateNumberRent();
 	}

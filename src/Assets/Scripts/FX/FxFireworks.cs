@@ -3,7 +3,7 @@ using UnityEngine;
 public class FxFireworks : MonoBehaviour
 {
     private const float TIMER_TO_NEXT = 0.3f;
-    private const int COUNT_FRAMEWORKS = 3;
+    private const int COUNT_FIREWORKS = 3;
 
     public GameObject prefFireworks;
 
@@ -28,7 +28,7 @@ public class FxFireworks : MonoBehaviour
         {
             Add(GetRnd());
             timer = TIMER_TO_NEXT;
-            if ((count += 1) >= COUNT_FRAMEWORKS)
+            if ((count += 1) >= COUNT_FIREWORKS)
             {
                 Destroy(gameObject);
             }

@@ -19,7 +19,7 @@ public class GUICongratulations : MonoBehaviour
     public Renderer starRender;
     public GameObject prefFxFireworksOnScreen;
 	
-	private Vector3 starStartSizePan;
+	private Vector3 panelStartScale;
 	private bool starShow;
 	
 	bool shock;
@@ -45,7 +45,7 @@ public class GUICongratulations : MonoBehaviour
 		button.eventPushOnButton += Click;
 		Show = false;
 		
-		starStartSizePan = _transform.localScale;
+		panelStartScale = _transform.localScale;
 		starTransform.localScale *= 2;
         starRender.enabled = false;
 		
@@ -95,7 +95,7 @@ public class GUICongratulations : MonoBehaviour
             
 				if(shock)
 				{
-					_transform.localScale = Vector3.Lerp(_transform.localScale,starStartSizePan,2*Time.deltaTime);
+					_transform.localScale = Vector3.Lerp(_transform.localScale,panelStartScale,2*Time.deltaTime);
 				}
 			}
 		}
@@ -105,7 +105,7 @@ public class GUICongratulations : MonoBehaviour
 	{
 		Sound.Play(clipShock);
 		shock = true;
-		_transform.localScale = starStartSizePan - new Vector3(0.1f,0.1f,0.1f);
+		_transform.localScale = panelStartScale - new Vector3(0.1f,0.1f,0.1f);
 	}
 	
 	bool Show
@@ -163,7 +163,7 @@ public class GUICongratulations : MonoBehaviour
 			
 			if(value)
 			{
-				confit = Instantiate(fxConfit) as GameObject;
+				confit = Instantiate(fxConfit);
 			}else if(confit!=null){
 				Destroy(confit);
 			}
@@ -214,8 +214,7 @@ public class GUICongratulations : MonoBehaviour
 	
 	public static void Activate()
 	{
-		GameObject g = MGUIPanelLoader.LoadPanel(MGUIPanels.Congratulations);
-		GUICongratulations c = g.GetComponent<GUICongratulations>();
+		GUICongratulations c = MGUIPanelLoader.LoadPanel(MGUIPanels.Congratulations).GetComponent<GUICongratulations>();
 		
 		c.easyMode = Profile.GetBool(Profile.Keys.GameModeNoTime, true);
 		

@@ -20,7 +20,7 @@ protected override void Start()
 base.Start();
 Status=JobStatus.JobEnd;
 Show=false;
-ControllerJobMail.Actiate(this);
+ControllerJobMail.Add(this);
 }
 public override void WorkerEndJob()
 {
