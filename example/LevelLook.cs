@@ -147,6 +147,6 @@ public static class LevelLook
 		}
 		foreach (HelpArrow a in Object.FindObjectsOfType<HelpArrow>().Where(a => a.arrowTransform.GetComponent<Renderer>().enabled))
 			yield return "tutorial arrow: " + a.name;
-		if (HelpController.Activate()) yield return "tutorial on (skip: ButtonSkipHelp)";
+		if (HelpController.IsActive()) yield return "tutorial on (skip: ButtonSkipHelp)";
 	}
 }

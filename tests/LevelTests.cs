@@ -178,7 +178,7 @@ public class TutorialTests
 		p.Do("tap JobMail1", "wait 1");
 		Assert.StartsWith("Now do the missions", Says(0));
 		p.Do("tap HelpNextRight", "wait 1");
-		Assert.False(HelpController.Activate());
+		Assert.False(HelpController.IsActive());
 		Assert.True(Host.Find("ClickToStart").GetComponent<Renderer>().enabled);
 	}
 
@@ -186,7 +186,7 @@ public class TutorialTests
 	public void SkipEndsTheTutorial()
 	{
 		Play p = new Play("Level1").Do("wait 1", "tap ButtonSkipHelp", "wait 1");
-		Assert.False(HelpController.Activate());
+		Assert.False(HelpController.IsActive());
 		p.Do("tap ClickToStart", "tap JobTree", "wait 0.1");
 		Assert.True(GUILevelTimer.ClickToStart);
 		Assert.Equal(JobStatus.WorkerMove, Lv.Status("JobTree"));

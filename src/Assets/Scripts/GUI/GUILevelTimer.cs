@@ -39,7 +39,7 @@ public class GUILevelTimer : MonoBehaviour
 		
 		renderNoTimer.enabled=!goTimer;
 		
-		if(!HelpController.Activate())ActivateClickToStart();
+		if(!HelpController.IsActive())ActivateClickToStart();
 		else{
 			scaleClickToStrat.play=false;
 			rClickToStart.enabled=false;

@@ -16,11 +16,11 @@ public class HelpArrow : MonoBehaviour
 		cam = GameObject.FindGameObjectWithTag("CameraGUI").GetComponent<Camera>();
 	}
 	//==========================
-	Vector3 startY, goTo;
+	Vector3 startPosition, topPosition;
 	void Start () 
 	{
-		startY = arrowTransform.localPosition;
-		goTo = startY + new Vector3(0,0.5f,0);
+		startPosition = arrowTransform.localPosition;
+		topPosition = startPosition + new Vector3(0,0.5f,0);
 	}
 	//==========================
 	bool downing;
@@ -34,15 +34,15 @@ public class HelpArrow : MonoBehaviour
 			if(!downing)
 			{
 				arrowTransform.localPosition += new Vector3(0, 4 * Time.deltaTime, 0);
-				if(goTo.y - arrowTransform.localPosition.y <=0)
+				if(topPosition.y - arrowTransform.localPosition.y <=0)
 				{
 					downing = !downing;
 				}
 			}else{
 				arrowTransform.localPosition = Vector3.Lerp(arrowTransform.localPosition, 
-				startY, 5 * Time.deltaTime);
+				startPosition, 5 * Time.deltaTime);
 				
-				if(Vector3.Distance(arrowTransform.localPosition, startY) <=0.05f)
+				if(Vector3.Distance(arrowTransform.localPosition, startPosition) <=0.05f)
 				{
 					downing = !downing;
 				}
@@ -53,14 +53,14 @@ public class HelpArrow : MonoBehaviour
 	Transform pointIn;
 	bool guiPosition;
 	Vector3 moveV3 = new Vector3();
-	public void SetArrowIn(Transform tr, float a, Vector3 v3, bool guiPos)
+	public void SetArrowIn(Transform tr, float angle, Vector3 offset, bool guiPos)
 	{
 		guiPosition=guiPos;
 		pointIn=tr;
 		if(tr!=null)
 		{
-			_transform.localEulerAngles = new Vector3(0,0,a);
-			moveV3 = v3;
+			_transform.localEulerAngles = new Vector3(0,0,angle);
+			moveV3 = offset;
 			Show = true;
 			activate = true;
 			UpdatePosition();

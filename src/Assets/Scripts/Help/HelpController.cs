@@ -152,7 +152,7 @@ public class HelpController : MonoBehaviour
 		Sound.Play(fxClip);
 	}
 	//==========================
-	public static bool Activate()
+	public static bool IsActive()
 	{
 		return activate;
 	}

@@ -21,7 +21,7 @@ public class HelpSkipBut : MonoBehaviour
 	void Start ()
 	{
 		skipHelp.eventPushOnButton += SkipHelp;
-		Show = HelpController.Activate();
+		Show = HelpController.IsActive();
 	}
 	
 	void SkipHelp(MGUIButton b)

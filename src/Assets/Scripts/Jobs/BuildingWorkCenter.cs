@@ -14,7 +14,7 @@ public class BuildingWorkCenter : Job
     public AudioClip clipEndUpdate;
     public Renderer updateArrow;
     private List<Worker> workers = new List<Worker>();
-    private int countWorks = 1;
+    private int countWorkers = 1;
     private bool multiClickMode = true;
     private List<Job> multiClickList = new List<Job>();
     private int level;
@@ -88,7 +88,7 @@ public class BuildingWorkCenter : Job
         rendersOffice[level].enabled = rendersOffice[3 + level].enabled = true;
         // Effect
         ticMovePoint = 1;
-        countWorks++;
+        countWorkers++;
         UpdateCounWorkers();
         ControllerFx.Add(FxType.Dust, transform.position);
         balance = balanceUpdate;
@@ -118,12 +118,7 @@ public class BuildingWorkCenter : Job
             GUIInfo.Activate(InfoType.Office, this);
             if (level + 1 < BalanceLevel._this.officeMaxLevel)
             {
-                bool showRedPointer = false;
-                if (_this.TestWorkerTo(this) != WorkerMessages.None)
-                {
-                    showRedPointer = true;
-                }
-                ShowPointer(true, showRedPointer);
+                ShowPointer(true, _this.TestWorkerTo(this) != WorkerMessages.None);
             }
         }
     }
@@ -196,7 +191,7 @@ public class BuildingWorkCenter : Job
     {
         Worker minW = null;
         float minDist = 1000f;
-        for (int i = 0; i < countWorks; i++)
+        for (int i = 0; i < countWorkers; i++)
         {
             if (!workers[i].IsJob)
             {
@@ -221,7 +216,7 @@ public class BuildingWorkCenter : Job
                 if (!multiClickMode)
                 {
                     Worker w = null;
-                    for (int i = 0; i < countWorks; i++)
+                    for (int i = 0; i < countWorkers; i++)
                     {
                         if (!workers[i].IsJob)
                         {
@@ -331,7 +326,7 @@ public class BuildingWorkCenter : Job
     {
         get
         {
-            for (int i = 0; i < countWorks; i++)
+            for (int i = 0; i < countWorkers; i++)
             {
                 if (!workers[i].IsJob)
                 {
@@ -345,7 +340,7 @@ public class BuildingWorkCenter : Job
     public void UpdateCounWorkers()
     {
         int countFreeWorkers = 0;
-        for (int i = 0; i < countWorks; i++)
+        for (int i = 0; i < countWorkers; i++)
         {
             if (!workers[i].IsJob)
             {

@@ -68,9 +68,7 @@ public class Job : MonoBehaviour
                 }
                 if (balance.hitLoopCountToEndJob > 0)
                 {
-                    float num = countHit;
-                    float hitLoopCountToEndJob = balance.hitLoopCountToEndJob;
-                    worker.TimerWork.SetSize(1f - num / hitLoopCountToEndJob);
+                    worker.TimerWork.SetSize(1f - (float)countHit / balance.hitLoopCountToEndJob);
                 }
             }
         }
@@ -209,12 +207,7 @@ public class Job : MonoBehaviour
         if (Status == JobStatus.Waiting)
         {
             GUIInfo.Activate(InfoType.PriceJob, this);
-            bool red = false;
-            if (BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None)
-            {
-                red = true;
-            }
-            ShowPointer(true, red);
+            ShowPointer(true, BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None);
         }
     }
 

@@ -127,11 +127,7 @@ public class JobBuildingBarterTrain : JobRepair
             {
                 if (!endWorking)
                 {
-                    bool showRedPointer = false;
-                    if (BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None || endWorking)
-                    {
-                        showRedPointer = true;
-                    }
+                    bool showRedPointer = BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None || endWorking;
                     if (Status == JobStatus.Waiting || Status == JobStatus.WaitingOrderMultiClick)
                     {
                         ShowPointer(true, showRedPointer);

@@ -116,11 +116,7 @@ public class JobFactory : JobRepair
     {
         if (!repair)
         {
-            bool showRedPointer = false;
-            if (BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None || working)
-            {
-                showRedPointer = true;
-            }
+            bool showRedPointer = BuildingWorkCenter._this.TestWorkerTo(this) != WorkerMessages.None || working;
             if (Status == JobStatus.Waiting || Status == JobStatus.WaitingOrderMultiClick)
             {
                 ShowPointer(true, showRedPointer);

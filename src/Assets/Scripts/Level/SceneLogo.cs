@@ -41,15 +41,15 @@ public class SceneLogo : MonoBehaviour
 		
 	
 				if (!loadDone) {
-						bool chek = true;
+						bool allLoaded = true;
 						foreach(WWW www in listLogoWWW) {
 								if (!www.isDone) {
-										chek = false;
+										allLoaded = false;
 										break;
 								}
 						}
 
-						if (chek) {
+						if (allLoaded) {
 								foreach(WWW www in listLogoWWW) {
 										listLogo.Add(www.texture);
 								}

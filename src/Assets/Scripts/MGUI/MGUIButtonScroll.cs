@@ -52,18 +52,18 @@ public class MGUIButtonScroll : MonoBehaviour
 			Vector3 realMousePos = ray.GetPoint (dist);
 		
 
-			Vector3 startPos = guiCamera.WorldToScreenPoint (realMousePos);
+			Vector3 mouseScreenPos = guiCamera.WorldToScreenPoint (realMousePos);
 			Vector3 point = guiCamera.WorldToScreenPoint (_transform.position);
 			
-			float distance = Vector3.Distance (new Vector3 (startPos.x, 0, 0), new Vector3 (point.x, 0, 0)) / speed;
-			if (startPos.x < point.x) {
+			float distance = Vector3.Distance (new Vector3 (mouseScreenPos.x, 0, 0), new Vector3 (point.x, 0, 0)) / speed;
+			if (mouseScreenPos.x < point.x) {
 				_transform.localPosition += new Vector3 (distance, 0, 0);
 				if (_transform.localPosition.x > this.startPos) {
 					_transform.localPosition = new Vector3 (this.startPos, _transform.localPosition.y, _transform.localPosition.z);
 				}
 			}
 			
-			if (startPos.x > point.x) {
+			if (mouseScreenPos.x > point.x) {
 				_transform.localPosition -= new Vector3 (distance, 0, 0);
 				if (transform.localPosition.x < this.startPos - SizeScroll) {
 					transform.localPosition = new Vector3 (this.startPos - SizeScroll, _transform.localPosition.y, _transform.localPosition.z);

@@ -23,8 +23,7 @@ public class MGUIElement : MonoBehaviour
 		set {
 			if (showChildren != value) {
 				showChildren = value;
-				Transform[] trs = GetComponentsInChildren<Transform> ();
-				foreach(Transform t in trs) {
+				foreach(Transform t in GetComponentsInChildren<Transform> ()) {
 					if (t.GetComponent<Renderer>() !=null) {
 						t.GetComponent<Renderer>().enabled = value;
 					}

@@ -51,8 +51,8 @@ public class MGUIFfixingPanelOnScreen : MonoBehaviour
 			rayPointOfScreen = new Vector3 (Screen.width, Screen.height / 2f, 0);
 		}
 		
-		Ray rayMousePos = cam.ScreenPointToRay (rayPointOfScreen);
-		transform.position = rayMousePos.GetPoint (distentionZ);
+		Ray ray = cam.ScreenPointToRay (rayPointOfScreen);
+		transform.position = ray.GetPoint (distentionZ);
 	}
 
 	private void OnDestroy ()

@@ -10,8 +10,8 @@ public class PanelSelectMode : MGUIPanel
         base.Start();
         buttons[0].eventPushOnButton += new EventHandlerMGUIButton(CloseDefault);
         buttons[1].eventPushOnButton += new EventHandlerMGUIButton(ClickOk);
-        buttons[2].eventPushOnButton += new EventHandlerMGUIButton(ChickPointWinMode);
-        buttons[3].eventPushOnButton += new EventHandlerMGUIButton(ChickPointWinMode);
+        buttons[2].eventPushOnButton += new EventHandlerMGUIButton(ChickPointGameMode);
+        buttons[3].eventPushOnButton += new EventHandlerMGUIButton(ChickPointGameMode);
 
         multiclick = Profile.GetBool(Profile.Keys.GameModeMulticlick, true);
         noTime = Profile.GetBool(Profile.Keys.GameModeNoTime, true);
@@ -20,7 +20,7 @@ public class PanelSelectMode : MGUIPanel
         buttons[3].ChickPoint = !noTime;
     }
 
-    private void ChickPointWinMode(MGUIButton b)
+    private void ChickPointGameMode(MGUIButton b)
     {
         if (b.ButtonID == 0)
         {

@@ -107,12 +107,12 @@ public class Scores : MonoBehaviour
     {
         int oldS = GetScoresOnLevel(Scenes.GetNomberLevel());
         int newS = GetScoresOnThisLevel();
-        return oldS < newS ? true : false;
+        return oldS < newS;
     }
 
     static public bool IsLevelRecord(int oldS)
     {
         int newS = GetScoresOnThisLevel();
-        return oldS < newS ? true : false;
+        return oldS < newS;
     }
 }
