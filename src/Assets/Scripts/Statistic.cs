@@ -13,8 +13,7 @@ public class Statistic : MonoBehaviour
         {
             if (_instance == null)
             {
-                GameObject g = new GameObject("Statistic");
-                _instance = g.AddComponent<Statistic>();
+                _instance = new GameObject("Statistic").AddComponent<Statistic>();
             }
             return _instance;
         }

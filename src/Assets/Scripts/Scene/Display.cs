@@ -169,9 +169,7 @@ public static class Display {
 	/// <see cref="System.Int32"/>
 	/// </param>
 	public static bool ResolutionIs(int width, int height) {
-		Resolution[] res = Resolutions();
-		
-		foreach(Resolution r in res) {
+		foreach(Resolution r in Resolutions()) {
 			if (r.width == width && r.height == height)
 				return true;
 		}
@@ -184,9 +182,7 @@ public static class Display {
 	public static void UpdateFOV() {
 		float aspect = (Aspect - ASPECT_MIN) / (ASPECT_MAX - ASPECT_MIN);
 		
-		float v = Mathf.Lerp(13.6f, 9.6f, aspect);
-		
-		Camera.main.fieldOfView = v;
+		Camera.main.fieldOfView = Mathf.Lerp(13.6f, 9.6f, aspect);
 	}
 	
 	#endregion

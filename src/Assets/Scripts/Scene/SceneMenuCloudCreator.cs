@@ -24,7 +24,7 @@ public class SceneMenuCloudCreator : MonoBehaviour {
 	}
 	
 	void Create() {
-		Transform tr = ((GameObject) Instantiate(prefCloud)).transform;
+		Transform tr = Instantiate(prefCloud).transform;
 		tr.position = tr.position + new Vector3(Random.Range(-3f, 3f), 0, 0);
 	}
 }

@@ -56,10 +56,10 @@ public class SceneSelectLevel : MonoBehaviour {
 		Show = false;
 		
 		// Поиск последней не открытой книги
-		bool[] btUse = Profile.GetLineBool(Profile.Keys.LevelOpen, true);
-		for (int i = 0; i < btUse.Length; i++) {
-			if (!btUse[i] || i == btUse.Length - 1) {
-				if (btUse[i] && i == btUse.Length - 1) {
+		bool[] levelOpen = Profile.GetLineBool(Profile.Keys.LevelOpen, true);
+		for (int i = 0; i < levelOpen.Length; i++) {
+			if (!levelOpen[i] || i == levelOpen.Length - 1) {
+				if (levelOpen[i] && i == levelOpen.Length - 1) {
 					i += 1;
 				}
 				showBookId = i - 1;
@@ -100,23 +100,23 @@ public class SceneSelectLevel : MonoBehaviour {
 		levelStar.enabled = levelTextExpert.enabled  = Profile.GetLineBool(Profile.Keys.LevelFastEnd, true)[id];
 		
 		// Если не открыт уровень 
-		bool newLevel            = !Profile.GetLineBool(Profile.Keys.LevelOpen, true)[id];
+		bool lockedLevel            = !Profile.GetLineBool(Profile.Keys.LevelOpen, true)[id];
 		bool noEndLevel          = !Profile.GetLineBool(Profile.Keys.LevelEnd, true)[id];
-		if (newLevel) {
-			levelScreen.material.SetTexture("_MainTex", levelTextures[40]);
+		if (lockedLevel) {
+			levelScreen.material.SetTexture("_MainTex", levelTextures[Profile.MAX_LEVEL]);
 		}
-		renderFadeBut.enabled              = newLevel;
-		renderFadeBut.GetComponent<Collider>().enabled = newLevel;
+		renderFadeBut.enabled              = lockedLevel;
+		renderFadeBut.GetComponent<Collider>().enabled = lockedLevel;
 		
 		levelTextLocked.enabled = levelTextNoEnd.enabled = false;
 		
-		if (newLevel) {
+		if (lockedLevel) {
 			levelTextLocked.enabled = true;
 		} else if (noEndLevel) {
 			levelTextNoEnd.enabled = true;
 		}
 		
-		if (newLevel || noEndLevel) {
+		if (lockedLevel || noEndLevel) {
 			levelRenders[(int) ElementSelectLevel.NOMBER_LEVEL].enabled = false;
 			levelRenders[(int) ElementSelectLevel.SCORES_ALL].enabled = false;
 			levelRenders[(int) ElementSelectLevel.SCORES_SPRITE_ALL].enabled = false;

@@ -28,7 +28,7 @@ public class Scenes {
 		
 		if (DEMO_MODE && nowLevel >= DEMO_COUNT_LEVEL) {
 			ScreenFade.SwitchScene(NameDemoSpecialScreen, true);
-		} else if (nowLevel == 40) {
+		} else if (nowLevel == Profile.MAX_LEVEL) {
 			ScreenFade.SwitchScene(NameFinalFirst, true);
 		} else if (!Profile.GetBool(Profile.Keys.FirstShowOverFastHistory, true) && IsFastEndAllLevel()) {
 			Profile.SetBool(Profile.Keys.FirstShowOverFastHistory, true, true);
@@ -42,37 +42,36 @@ public class Scenes {
 		int nowLevel = GetNomberLevel();
 		
 		// Пройден текущий уровень
-		Profile.SetLineBool(Profile.Keys.LevelEnd, nowLevel - 1, true, 40);
+		Profile.SetLineBool(Profile.Keys.LevelEnd, nowLevel - 1, true, Profile.MAX_LEVEL);
 		
 		// Если следующий уровень не доступен
-		if (nowLevel != 40 && !Profile.GetLineBool(Profile.Keys.LevelOpen, true)[nowLevel]) {
-			Profile.SetLineBool(Profile.Keys.LevelOpen, nowLevel, true, 40);
+		if (nowLevel != Profile.MAX_LEVEL && !Profile.GetLineBool(Profile.Keys.LevelOpen, true)[nowLevel]) {
+			Profile.SetLineBool(Profile.Keys.LevelOpen, nowLevel, true, Profile.MAX_LEVEL);
 		}
 		
 		if (!Profile.GetBool(Profile.Keys.GameModeNoTime, true) || nowLevel == 1) {
 			
 			if (!Profile.GetLineBool(Profile.Keys.LevelFastEnd, true)[nowLevel - 1] && !GUILevelTimer.GetRedZone()) {
-				Profile.SetLineBool(Profile.Keys.LevelFastEnd, nowLevel - 1, true, 40);
+				Profile.SetLineBool(Profile.Keys.LevelFastEnd, nowLevel - 1, true, Profile.MAX_LEVEL);
 			} 
 		} 
 		
 		if (Scores.IsLevelRecord()) {
-			Profile.SetLineInt(Profile.Keys.LevelScores, nowLevel - 1, Scores.GetScoresOnThisLevel(), 40);
+			Profile.SetLineInt(Profile.Keys.LevelScores, nowLevel - 1, Scores.GetScoresOnThisLevel(), Profile.MAX_LEVEL);
 			Profile.SetInt(Profile.Keys.PlayerScores, Scores.GetGlobalScores());
 		}
 	}
 
 	public static bool IsFastEndAllLevel() {
-		bool[] btFast = Profile.GetLineBool(Profile.Keys.LevelFastEnd, true);
 		int count = 0;
 		
-		foreach(bool b in btFast) {
+		foreach(bool b in Profile.GetLineBool(Profile.Keys.LevelFastEnd, true)) {
 			if (b) {
 				count++;
 			}
 		}
 		
-		if (count >= 40) {
+		if (count >= Profile.MAX_LEVEL) {
 			return true;
 		} else {
 			return false;

@@ -144,12 +144,12 @@ public class Train : MonoBehaviour {
 		if (slowSpeed) {
 			SetSpeed(Mathf.Lerp(speed, slowSpeedTo, speedStoping * Time.deltaTime));
 			
-			float modeliTo = speed - slowSpeedTo;
+			float speedDiff = speed - slowSpeedTo;
 			
-			if (modeliTo < 0)
-				modeliTo *= -1;
+			if (speedDiff < 0)
+				speedDiff *= -1;
 			
-			if (modeliTo < 0.1f) {
+			if (speedDiff < 0.1f) {
 				SetSpeed(slowSpeedTo);
 				slowSpeed = false;
 			}
@@ -167,12 +167,12 @@ public class Train : MonoBehaviour {
 				new Vector3(trDirection.position.x, 0, trDirection.position.z);
 			trTrain.rotation = trDirection.rotation;
 			
-			float deltaTime = time - distanceVagon;
+			float vagonTime = time - distanceVagon;
 			
 			for(int i = 0; i < vagons.Length; i++) {				
-				if (deltaTime >= 0) {
+				if (vagonTime >= 0) {
 					vagonsDirection[i].GetComponent<Animation>()[GetClipName()].time
-							= deltaTime;
+							= vagonTime;
 					
 					vagons[i].position = 
 						new Vector3(vagonsDirection[i].position.x, 0, 
@@ -182,10 +182,10 @@ public class Train : MonoBehaviour {
 						= vagonsDirection[i].rotation;
 					
 					if (i == 1) {
-						deltaTime -= 0.05f;
+						vagonTime -= 0.05f;
 					}
 					
-					deltaTime -= distanceVagon;
+					vagonTime -= distanceVagon;
 				}
 			}
 			

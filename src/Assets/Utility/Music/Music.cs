@@ -68,8 +68,7 @@ public class Music : MonoBehaviour
 						smoothPlay = !smoothPlay;
 						if(replaceRndTime)
 						{
-							float c = clipFoReplace.length;
-							GetComponent<AudioSource>().time = Random.Range(0, c);
+							GetComponent<AudioSource>().time = Random.Range(0, clipFoReplace.length);
 						}
 						clipFoReplace = null;
 					}
@@ -88,8 +87,7 @@ public class Music : MonoBehaviour
 		smoothPlay = true;
 		if(rndTimeStart)
 		{
-			float c = clip.length;
-			GetComponent<AudioSource>().time = Random.Range(0, c);
+			GetComponent<AudioSource>().time = Random.Range(0, clip.length);
 		}
 	}
 

@@ -32,8 +32,7 @@ public class MusicAmbience : MonoBehaviour
 	{		
 		playing = true;
 		GetComponent<AudioSource>().clip = clip;
-		float c = clip.length;
-		GetComponent<AudioSource>().time = Random.Range(0, c);
+		GetComponent<AudioSource>().time = Random.Range(0, clip.length);
 		GetComponent<AudioSource>().Play();
 	}
 

@@ -144,8 +144,7 @@ public static class Profile
 	public static bool GetBool(Keys k, bool activePlayer = true)
 	{
 		Deffault(k, activePlayer);
-		int val = PlayerPrefs.GetInt(GetKeyActive(k, activePlayer));		
-		if(val == 1)
+		if(PlayerPrefs.GetInt(GetKeyActive(k, activePlayer)) == 1)
 			return true;
 		return false;
 	}
@@ -389,8 +388,7 @@ public static class Profile
 		{
 			PlayerPrefs.DeleteKey(GetKeyName(Keys.PlayerName, nomberProfile));
 
-			string key = string.Empty;
-			key = GetKeyName(Keys.LevelOpen, nomberProfile);
+			string key = GetKeyName(Keys.LevelOpen, nomberProfile);
 			if(PlayerPrefs.HasKey(key))
 				PlayerPrefs.DeleteKey(key);
 			key = GetKeyName(Keys.LevelEnd, nomberProfile);

@@ -76,22 +76,22 @@ public class Sound : MonoBehaviour {
 	/// <param name="pause">пауза перед повторением</param>
 	public static void Play(AudioClip audio, float pause)
 	{
-		bool flag = false;
+		bool canPlay = false;
 		if (instance.pauseSound.ContainsKey(audio))
 		{//если в списке пауз присутствует
 			if(Time.realtimeSinceStartup > instance.pauseSound[audio] + pause)
 			{//если прошла пауза то разрешем проиграть						
-				flag = true;
+				canPlay = true;
 				instance.pauseSound.Remove(audio);//удаляем из списка паузы
 			}
 		}
 		else
 		{//если нету то разрешаем проиграть
-			flag = true;
+			canPlay = true;
 		}
 		if(volume <= 0.1)
-			flag = false;
-		if (flag)
+			canPlay = false;
+		if (canPlay)
 		{//если можно то проигрываем
 			if (!instance.pauseSound.ContainsKey(audio))
 			{//если не ввиде паузы то добавляем

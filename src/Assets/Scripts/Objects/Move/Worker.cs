@@ -74,7 +74,7 @@ public class Worker : MoveUnit {
 				if((timerTrace += Time.deltaTime) >= 0.1f)
 				{
 					timerTrace = 0;
-					Transform t = ((GameObject)Instantiate(prefTrace)).transform;
+					Transform t = Instantiate(prefTrace).transform;
 					t.position = _transform.position;
 					t.rotation = new Quaternion(t.rotation.x, _transform.rotation.y, t.rotation.z, t.rotation.w);
 					if(traceP)
@@ -282,7 +282,7 @@ public class Worker : MoveUnit {
 		get{
 			if(timerWork == null)
 			{
-				timerWork = ((GameObject)Instantiate(prefTimerWork)).GetComponent<GUITimerWork>();
+				timerWork = Instantiate(prefTimerWork).GetComponent<GUITimerWork>();
 				timerWork.Show = false;
 			}
 			return timerWork;}
@@ -294,7 +294,7 @@ public class Worker : MoveUnit {
 		{
 			if(icoRender == null)
 			{
-				workerIcoTransform = ((GameObject)Instantiate(prefIcoRender)).transform;
+				workerIcoTransform = Instantiate(prefIcoRender).transform;
 				icoRender = workerIcoTransform.GetComponentInChildren<Renderer>();
 			}
 

@@ -11,8 +11,7 @@ public class Bank : MonoBehaviour
         {
             if (_instance == null)
             {
-                GameObject g = new GameObject("Bank");
-                _instance = g.AddComponent<Bank>();
+                _instance = new GameObject("Bank").AddComponent<Bank>();
             }
             return _instance;
         }
