@@ -191,8 +191,8 @@ public static partial class LevelBuilder
 	{
 		JobStone stone = Job<JobStone>("JobStone", Jobs.Stone, x, 2, "Stone: break it for stone");
 		stone.balance = Bal(stone, "cash 5", "stone 5", 0, WorkerAnimation.pick, 4, cargo: true, home: WorkerAnimation.stone);
-		stone.plaskTreeRender = Vis("StoneRock", stone.transform);
-		stone.plask = stone.plaskTreeRender.transform;
+		stone.plaskRender = Vis("StoneRock", stone.transform);
+		stone.plask = stone.plaskRender.transform;
 		stone.stumps = Row(stone.transform, 0, 0, true, "StoneRubble1", "StoneRubble2");
 		stone.soundHit = Snds("PickHit1", "PickHit2");
 		stone.fxDust = dust;

@@ -16,15 +16,15 @@ public class MGUINumberCollectionLine : MonoBehaviour
 	private MeshFilter[] collectNumbers;
 	private Transform[] listNumbersTransform;
 	private bool activate = false;
-	private string num;
+	private string shownText;
 	private Vector3 startPositon;
 	
-	private int setMeshNumbersFrame = 0;
+	private int colorFrame = 0;
 	
 	void Awake ()
 	{
 		useGUILayout = false;
-		setMeshNumbersFrame = (int)numColor;
+		colorFrame = (int)numColor;
 		SetNumber (numOnStart);
 		if (startClear) {
 			Clear ();
@@ -35,14 +35,13 @@ public class MGUINumberCollectionLine : MonoBehaviour
 	
 	public void SetNumber (int num)
 	{
-		string s = num.ToString ();
-		Set (s);		
+		Set (num.ToString ());		
 	}
 	
 	private void Set (string s)
 	{
 		Clear ();
-		num = s;
+		shownText = s;
 		int lenString = s.Length;
 		
 		//цифры не длиннее,стем числом,что мы получаем.
@@ -67,12 +66,12 @@ public class MGUINumberCollectionLine : MonoBehaviour
 		for (int i=0; i<lenString; i++) {
 			if (i < length) {
 				int intCur = (s [i] - 48);
-				int cycle = i;
+				int slot = i;
 				if (toLeft) {
-					cycle = lenString - 1 - i;
+					slot = lenString - 1 - i;
 				}
-				collectNumbers [cycle].GetComponent<Renderer>().enabled = true;
-				collectNumbers [cycle].mesh = meshNumbers [10 * setMeshNumbersFrame + intCur];
+				collectNumbers [slot].GetComponent<Renderer>().enabled = true;
+				collectNumbers [slot].mesh = meshNumbers [10 * colorFrame + intCur];
 			} else {
 				break;
 			}
@@ -82,14 +81,14 @@ public class MGUINumberCollectionLine : MonoBehaviour
 	//Установить число с конкретным цветом
 	public void SetNumber (int num, MGUINumberColor col)
 	{
-		setMeshNumbersFrame = (int)col;
+		colorFrame = (int)col;
 		SetNumber (num);
 	}
 	
 	public void SetColor (MGUINumberColor col)
 	{
-		setMeshNumbersFrame = (int)col;
-		Set (num);
+		colorFrame = (int)col;
+		Set (shownText);
 	}
 	
 	public void Clear ()
@@ -106,7 +105,7 @@ public class MGUINumberCollectionLine : MonoBehaviour
 			collectNumbers = new MeshFilter[length];
 
 			Transform _number;
-			Transform _numberParent = number.transform;
+			Transform numberTemplate = number.transform;
 
 			float _toMove = space;
 			if (toLeft) {
@@ -117,7 +116,7 @@ public class MGUINumberCollectionLine : MonoBehaviour
 			listNumbersTransform = new Transform[length];
 			
 			for (int i=0; i<length; i++) {
-				_number = ((GameObject)Instantiate (number)).transform;
+				_number = Instantiate (number).transform;
 				_number.parent = transform;
 				listNumbersTransform [i] = _number;
 
@@ -127,8 +126,8 @@ public class MGUINumberCollectionLine : MonoBehaviour
 					_number.localPosition = new Vector3 (_toMove * i, 0, 0);
 				}
 
-				_number.localScale = _numberParent.localScale;
-				_number.localRotation = _numberParent.localRotation;
+				_number.localScale = numberTemplate.localScale;
+				_number.localRotation = numberTemplate.localRotation;
 
 				collectNumbers [i] = _number.GetComponent<MeshFilter> ();
 			}

@@ -31,8 +31,7 @@ public class MGUIPanel : MonoBehaviour
 	
 	protected void HidePanel ()
 	{
-		Renderer[] rendes = GetComponentsInChildren<Renderer> ();
-		foreach(Renderer rend in rendes) {
+		foreach(Renderer rend in GetComponentsInChildren<Renderer> ()) {
 			if (rend.name != "ScreenFade") {
 				rend.enabled = false;
 			}

@@ -36,7 +36,7 @@ public class MGUIPanelLoader : MonoBehaviour
 	{
 		_this.oldPanel = _this.ticPanel;
 		GameObject pref=_this.prefPanels[(int)panel];
-		GameObject PanelLoad =GameObject.Instantiate(pref)as GameObject;  
+		GameObject PanelLoad =GameObject.Instantiate(pref);  
 
 		MGUIPanel _panel = PanelLoad.GetComponent<MGUIPanel> ();
 		if (_panel != null) {

@@ -4,15 +4,15 @@ using System.Collections.Generic;
 
 public class OurGamesBanners : MonoBehaviour {
 	private const string DATA_URL = "http://www.games.example/DataGames/";
-	private const string DATA_URL2 = "/Banners";
-	private const string DATA_URL3 = "/_banners.dat";
+	private const string DATA_BANNERS_FOLDER = "/Banners";
+	private const string DATA_BANNERS_LIST = "/_banners.dat";
 	public int dataSizeX=0;
 	public int dataSizeY=0;
 	public Platforms platform;
 
 	private Renderer[] bannersRenders=null;
 	private List<Texture> banners=new List<Texture>();
-	private List<string> bannersPatch=new List<string>();
+	private List<string> bannersPath=new List<string>();
 	private List<string> bannersUrl=new List<string>();
 	private bool load=false;
 	private bool loadBanner=false;
@@ -46,33 +46,30 @@ public class OurGamesBanners : MonoBehaviour {
 					
 
 					StringReader reader=new StringReader(wwwData.text);
-					string s1="";
-					string s2="";
-					string s3="";
+					string imageName="";
+					string link="";
+					string status="";
 					for(int i=0;i<2000;i++){
-						s3=null;
-						s2=null;
-						s1=null;
-						s1=reader.ReadLine();
-						if(s1==null){break;}
-						s2=reader.ReadLine();
-						if(s2==null){break;}
-						s3=reader.ReadLine();
-						if(s3==null){break;}
+						imageName=reader.ReadLine();
+						if(imageName==null){break;}
+						link=reader.ReadLine();
+						if(link==null){break;}
+						status=reader.ReadLine();
+						if(status==null){break;}
 
-						if(s3=="[END]"){break;}
+						if(status=="[END]"){break;}
 						//если стоит стус ОК то записываем баннер и его ссылку
 
-						if(s3=="[OK]"){
-							bannersPatch.Add(GetUrlFolder+s1);
-							bannersUrl.Add(s2);
+						if(status=="[OK]"){
+							bannersPath.Add(GetUrlFolder+imageName);
+							bannersUrl.Add(link);
 						}
 					}
 
 					//загружаем баннера
 					if(bannersUrl.Count>0){
 						load=true;
-						wwwData=new WWW(bannersPatch[urlId++]);
+						wwwData=new WWW(bannersPath[urlId++]);
 					}
 				}else{
 					banners.Add(wwwData.texture);
@@ -81,8 +78,8 @@ public class OurGamesBanners : MonoBehaviour {
 					}
 					
 
-					if(urlId<bannersPatch.Count){
-						wwwData=new WWW(bannersPatch[urlId++]);
+					if(urlId<bannersPath.Count){
+						wwwData=new WWW(bannersPath[urlId++]);
 					}else{
 						print(bannersUrl.Count);
 						load=false;
@@ -109,13 +106,13 @@ public class OurGamesBanners : MonoBehaviour {
 	
 	private string GetUrlToList{
 		get{
-			return DATA_URL+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+DATA_URL3;
+			return DATA_URL+platform.ToString()+DATA_BANNERS_FOLDER+dataSizeX+"x"+dataSizeY+DATA_BANNERS_LIST;
 		}
 	}
 
 	private string GetUrlFolder{
 		get{
-			return DATA_URL+platform.ToString()+DATA_URL2+dataSizeX+"x"+dataSizeY+"/";
+			return DATA_URL+platform.ToString()+DATA_BANNERS_FOLDER+dataSizeX+"x"+dataSizeY+"/";
 		}
 	}	
 }

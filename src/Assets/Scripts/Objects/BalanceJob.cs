@@ -11,7 +11,7 @@ public class BalanceJob : PriceBarter {
 	public float hitTimerPastEnd;//через какое время конец работы считается прохождением
 
 	public bool cargo;//имеет ли разгрузку
-	public WorkerAnimation animRunToJo = WorkerAnimation.run;//анимация работника, при беге к точке задания
+	public WorkerAnimation animRunToJob = WorkerAnimation.run;//анимация работника, при беге к точке задания
 	public WorkerAnimation animRunToHome = WorkerAnimation.run;//при возвращении
 
 	public bool hideInPoint;//прятать рабочего в точке задания

@@ -8,8 +8,7 @@ public class Bizon : Job {
 	{
 		set
 		{
-			Renderer[] rs = animBizon.GetComponentsInChildren<Renderer>();
-			foreach (Renderer r in rs) {
+			foreach (Renderer r in animBizon.GetComponentsInChildren<Renderer>()) {
 				r.enabled = value;
 			}
 		}

@@ -118,7 +118,7 @@ public class PanelOptionsMultilanguage : MGUIPanel
 
 	string GetTextResolution()
 	{
-		return (listResolutions[resolutionID].width + "x" + listResolutions[resolutionID].height).ToString();
+		return listResolutions[resolutionID].width + "x" + listResolutions[resolutionID].height;
 	}
 
 	void ClickVollumeSound()

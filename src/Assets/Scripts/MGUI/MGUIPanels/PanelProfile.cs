@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PanelProfile : MGUIPanel
 {
-	const int AMOUND_ABC = 14;
+	const int MAX_NAME_LENGTH = 14;
 	public GUIStyle guiStyle;
 	bool isClick = false;
 	string enterName = null;
@@ -105,13 +105,12 @@ public class PanelProfile : MGUIPanel
 			if (isClick && i == clickOnID)
 			{
 				//remove "enter" simbol
-				char chatrNow = Event.current.character;
-				if (chatrNow == '\n')
+				if (Event.current.character == '\n')
 				{
 					Event.current.character = '\0';
 				}
 				GUI.SetNextControlName("MyTextField");
-				enterName = GUI.TextField(namesPos[i], enterName, AMOUND_ABC, guiStyle).Trim();
+				enterName = GUI.TextField(namesPos[i], enterName, MAX_NAME_LENGTH, guiStyle).Trim();
 				GUI.FocusControl("MyTextField");
 			}
 		}
@@ -124,7 +123,7 @@ public class PanelProfile : MGUIPanel
 
 	public static void LoadPanel(GameObject prefPanel)
 	{
-		GameObject go = Instantiate(prefPanel) as GameObject;
+		GameObject go = Instantiate(prefPanel);
 		//slide to panel
 		go.transform.parent = Camera.main.transform;
 		go.transform.localPosition = prefPanel.transform.localPosition;
@@ -136,19 +135,19 @@ public class PanelProfile : MGUIPanel
 	{
 		for (int i = 0; i < buttonsSelections.Length; i++)
 		{
-			buttonsSelections[i].enabled = i == nom ? true : false;
+			buttonsSelections[i].enabled = i == nom;
 		}
 	}
 
 	void UpdateLines()
 	{
-		int lengthGame = 0;
+		int profileCount = 0;
 		for (int i = 0; i < names.Length; i++)
 		{
 			textsCreate[i].enabled = false;
 			if (names[i] != string.Empty)
 			{
-				lengthGame++;
+				profileCount++;
 				buttonsRemove[i].BlockButton = false;
 				buttonsPlayer[i].ChickPoint = false;
 			}
@@ -166,7 +165,7 @@ public class PanelProfile : MGUIPanel
 				}
 			}
 		}
-		if (lengthGame <= 1)
+		if (profileCount <= 1)
 		{
 			for (int i = 0; i < buttonsRemove.Length; i++)
 			{

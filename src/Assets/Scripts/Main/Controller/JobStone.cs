@@ -4,7 +4,7 @@ public class JobStone: Job
 {
 public MeshRenderer [] stumps;
 public Transform plask;
-public MeshRenderer plaskTreeRender;
+public MeshRenderer plaskRender;
 public AudioClip []soundHit;
 
 public GameObject fxDust;
@@ -23,7 +23,7 @@ public override void WorkerEndJob()
 {
 base.WorkerEndJob();
 stumps[Random.Range(0,stumps.Length)].enabled=true;
-plaskTreeRender.enabled=false;
+plaskRender.enabled=false;
 GetComponent<Collider>().enabled=false;
 }
 }

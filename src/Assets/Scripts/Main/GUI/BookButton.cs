@@ -31,7 +31,7 @@ public class BookButton : MGUIButton
   protected override void Update()
   {
   base.Update();
-  if(back)
+  if(cursorOver)
 	{
 	 bookTransform.localPosition=Vector3.Lerp(bookTransform.localPosition,startPosition+moveStep,3*Time.deltaTime);
 	}
@@ -45,17 +45,17 @@ public class BookButton : MGUIButton
   }
   Vector3 moveStep=new Vector3(0.02f,0,0.01f);
 
-  bool back;
+  bool cursorOver;
 
   public override void CursorOnButton()
   {
   base.CursorOnButton();
-  back=true;
+  cursorOver=true;
   }
   public override void CursorOutButton()
   {
   base.CursorOutButton();
-  back=false;
+  cursorOver=false;
   }
   public bool ShowMetka
   {

@@ -178,7 +178,7 @@ public class Worker : MoveUnit {
 
 	public bool MoveToJob(Job j)	//заглушка
 	{
-		return MoveToJob(j, j.balance.animRunToJo, false);
+		return MoveToJob(j, j.balance.animRunToJob, false);
 	}
 
 	public bool MoveToJob(Job j, WorkerAnimation anim, bool past)	//перемещяется к своей работе, при выполнении работы возвращаемся домой
