@@ -8,9 +8,9 @@ using UnityEngine;
 public static partial class LevelBuilder
 {
 	const float HUD_Z = 5;
-	static readonly MGUIFfixingPanelOnScreen.PointOnScreen UP_LEFT = MGUIFfixingPanelOnScreen.PointOnScreen.UpLeft,
-		UP_RIGHT = MGUIFfixingPanelOnScreen.PointOnScreen.UpRight, UP_CENTER = MGUIFfixingPanelOnScreen.PointOnScreen.UpCenter,
-		DOWN_LEFT = MGUIFfixingPanelOnScreen.PointOnScreen.DownLeft, DOWN_RIGHT = MGUIFfixingPanelOnScreen.PointOnScreen.DownRight;
+	static readonly MGUIFixingPanelOnScreen.PointOnScreen UP_LEFT = MGUIFixingPanelOnScreen.PointOnScreen.UpLeft,
+		UP_RIGHT = MGUIFixingPanelOnScreen.PointOnScreen.UpRight, UP_CENTER = MGUIFixingPanelOnScreen.PointOnScreen.UpCenter,
+		DOWN_LEFT = MGUIFixingPanelOnScreen.PointOnScreen.DownLeft, DOWN_RIGHT = MGUIFixingPanelOnScreen.PointOnScreen.DownRight;
 
 	static void Gui(Transform gui)
 	{
@@ -32,11 +32,11 @@ public static partial class LevelBuilder
 		loader.prefPanels[(int)MGUIPanels.Options] = OptionsPanel();
 	}
 
-	/// <summary>A HUD anchor that MGUIFfixingPanelOnScreen keeps at a point of the screen's edge.</summary>
-	static Transform Corner(Transform gui, MGUIFfixingPanelOnScreen.PointOnScreen point)
+	/// <summary>A HUD anchor that MGUIFixingPanelOnScreen keeps at a point of the screen's edge.</summary>
+	static Transform Corner(Transform gui, MGUIFixingPanelOnScreen.PointOnScreen point)
 	{
 		GameObject go = Make.Obj("Hud" + point, gui, 0, 0, HUD_Z);
-		go.AddComponent<MGUIFfixingPanelOnScreen>().point = point;
+		go.AddComponent<MGUIFixingPanelOnScreen>().point = point;
 		return go.transform;
 	}
 
@@ -66,8 +66,8 @@ public static partial class LevelBuilder
 		r[2].gameObject.AddComponent<MGUILine>();
 		Vis("TimerClock", t.transform, -2.3f).gameObject.AddComponent<MeshList>().meshes = SceneBuilders.Names("Clock", 4).Select(Make.Mesh).ToArray();
 		t.rClickToStart = Vis("ClickToStart", gui, 0, 0, HUD_Z);
-		t.scaleClickToStrat = t.rClickToStart.gameObject.AddComponent<IcoScalePingPong>();
-		t.scaleClickToStrat._trIco = t.rClickToStart.transform;
+		t.scaleClickToStart = t.rClickToStart.gameObject.AddComponent<IcoScalePingPong>();
+		t.scaleClickToStart._trIco = t.rClickToStart.transform;
 	}
 
 	static void MissionBlockGui(int id, Transform parent)
@@ -163,8 +163,8 @@ public static partial class LevelBuilder
 
 	static GUIInfoOffice Office(GUIInfoOffice e)
 	{
-		e.sdadiaIcons = SceneBuilders.Names("IconOffice", 3, 1).Select(Make.Mesh).ToArray();
-		e.stadiaUpdade = new[] { "Office: upgrade it for a second worker", "Office: upgrade it for a third worker", "" }.Select(Make.Mesh).ToArray();
+		e.stadiaIcons = SceneBuilders.Names("IconOffice", 3, 1).Select(Make.Mesh).ToArray();
+		e.stadiaUpgrade = new[] { "Office: upgrade it for a second worker", "Office: upgrade it for a third worker", "" }.Select(Make.Mesh).ToArray();
 		e.stadiaStop = new[] { "Office: one worker", "Office: two workers", "Office: three workers, the largest" }.Select(Make.Mesh).ToArray();
 		return e;
 	}
@@ -199,8 +199,8 @@ public static partial class LevelBuilder
 				knob.speed = 100;
 				return knob;
 			};
-			p.buttonVollumeMusic = volume("VolumeMusic", 1.5f);
-			p.buttonVollumeSound = volume("VolumeSound", 0);
+			p.buttonVolumeMusic = volume("VolumeMusic", 1.5f);
+			p.buttonVolumeSound = volume("VolumeSound", 0);
 			p.clip = Snd("VolumeCheck");
 			return new MGUIButton[0];
 		}, "OptionsBack", "OptionsOk");
@@ -229,7 +229,7 @@ public static partial class LevelBuilder
 		help.arrow = Enumerable.Range(1, 2).Select(i =>
 		{
 			HelpArrow a = Make.Obj("HelpArrow" + i, help.transform, 0, 0, 4).AddComponent<HelpArrow>();
-			a.distentionZ = 4;
+			a.distanceZ = 4;
 			a.arrowTransform = Hidden(Vis("HelpArrowSign" + i, a.transform)).transform;
 			return a;
 		}).ToArray();
@@ -298,6 +298,6 @@ public static partial class LevelBuilder
 		e.arrowOnGUI = onGui;
 		e.arrowIn = at;
 		e.arrowAngle = at.Select(a => 0f).ToArray();
-		e.arrowMoveCeter = new Vector3(0, onGui ? -0.5f : 0, onGui ? 0 : 1);
+		e.arrowMoveCenter = new Vector3(0, onGui ? -0.5f : 0, onGui ? 0 : 1);
 	}
 }

@@ -95,7 +95,7 @@ public static partial class LevelBuilder
 		TrainStopper s = Make.Obj(name, track, x, 0, TRACK_Z).AddComponent<TrainStopper>();
 		s.radios = 1.2f;
 		s.speedTrain = speed;
-		s.speedStoping = 8;
+		s.speedStopping = 8;
 		s.activate = active;
 		return s;
 	}
@@ -217,8 +217,8 @@ public static partial class LevelBuilder
 		AudioClip[] hits = Snds("BuildHit1", "BuildHit2");
 		JobRiverWall wall = job as JobRiverWall;
 		JobCollectionRepair repair = job as JobCollectionRepair;
-		if (wall != null) { wall.repairPlask = planks; wall.soundHit = hits; wall.fxRepaer = dust; wall.clipEndStadia = Snd("StageDone"); }
-		if (repair != null) { repair.repairPlask = planks; repair.soundHit = hits; repair.fxRepaer = dust; repair.clipEndStadia = Snd("StageDone"); }
+		if (wall != null) { wall.repairPlask = planks; wall.soundHit = hits; wall.fxRepair = dust; wall.clipEndStadia = Snd("StageDone"); }
+		if (repair != null) { repair.repairPlask = planks; repair.soundHit = hits; repair.fxRepair = dust; repair.clipEndStadia = Snd("StageDone"); }
 		return job;
 	}
 
@@ -227,14 +227,14 @@ public static partial class LevelBuilder
 	static JobCollectionRepair Bridge(bool onTrack)
 	{
 		JobCollectionRepair b = Stages<JobCollectionRepair>("JobCollectionRepair", Jobs.RailroadBridge, onTrack ? -8 : -11, onTrack ? 5 : -2, "Bridge: mend it in two stages", "wood 2", 2);
-		if (onTrack) b.stoper = Stopper("StopperBridge", -8, 0, true);
+		if (onTrack) b.stopper = Stopper("StopperBridge", -8, 0, true);
 		return b;
 	}
 
 	static JobStation Station(float x)
 	{
 		JobStation s = Stages<JobStation>("JobStation", Jobs.Station, x, 5, "Station: mend it in two stages", "wood 2 stone 1", 2);
-		s.stoper = Stopper("StopperStation", x, 0.6f);
+		s.stopper = Stopper("StopperStation", x, 0.6f);
 		s.balanceStation = Bal(s, "", "cash 15", 0, WorkerAnimation.None);
 		s.clipCoins = Snd("StationCoins");
 		s.infoIconsPastRepair = Make.Mesh("IconStationOpen");
@@ -249,7 +249,7 @@ public static partial class LevelBuilder
 		r.badPlask = Vis("RailsBroken", r.transform, 0, 0, 2);
 		r.stopper = Stopper("StopperRailroad", x, 0.5f, true);
 		r.soundHit = Snds("RailHit1", "RailHit2");
-		r.fxRepaer = dust;
+		r.fxRepair = dust;
 		return r;
 	}
 
@@ -326,7 +326,7 @@ public static partial class LevelBuilder
 		s.balanceRepair = Bal(s, "wood 2", "", 2, WorkerAnimation.hammer);
 		s.plask = Filter(Vis("SemaphoreLight", s.transform, 0, 2));
 		s.colorNormal = s.plask.sharedMesh = Make.Mesh("SemaphoreOff");
-		s.colorRad = Make.Mesh("SemaphoreRed");
+		s.colorRed = Make.Mesh("SemaphoreRed");
 		s.colorGreen = Make.Mesh("SemaphoreGreen");
 		s.meshRepair = Make.Mesh("SemaphoreBroken");
 		s.stopper = Stopper("StopperSemaphore", x, 0);
@@ -408,7 +408,7 @@ public static partial class LevelBuilder
 		t.clipStopVapor = Snd("TrainVapor");
 		t.clipTootBig = Snd("TootBig");
 		t.clipMove = Snd("TrainMove");
-		t.clipStoping = Snd("TrainBrakes");
+		t.clipStopping = Snd("TrainBrakes");
 	}
 
 	static Transform Car(string name, Transform train, string anim, params string[] parts)

@@ -141,7 +141,7 @@ public static partial class SceneBuilders
 		SceneLogo logo = go.AddComponent<SceneLogo>();
 		logo.listLogo.Add(Make.Texture("LogoStudio"));
 		logo.rendererMat = Visual("LogoScreen", gui, 0, 0, 5);
-		logo.nexSceneName = "SelectFlag";
+		logo.nextSceneName = "SelectFlag";
 		go.AddComponent<GameInitializing>();
 		LocalizationObject(0);
 	}

@@ -119,7 +119,7 @@ public static partial class SceneBuilders
 		MGUIButton[] b = Line(t, -5, 4.2f, 10, 0, 0, "ButtonExitToMenu", "ButtonSkip");
 		c.buttonExitToMenu = b[0];
 		c.buttonSkip = b[1];
-		c.loadScaneOnSkip = skipTo;
+		c.loadSceneOnSkip = skipTo;
 		HistoryDialogFrame next = null;
 		if (end != null) { next = Frame(t, "StoryEnd", null); end(next); }
 		for (int i = lines.Length - 1; i >= 0; i--)

@@ -66,8 +66,8 @@ public static partial class SceneBuilders
 
 	static MGUIButton[] Options(PanelOptionsMultilanguage p, Transform t)
 	{
-		p.buttonVollumeMusic = Slider("SliderMusic", t, 3.5f);
-		p.buttonVollumeSound = Slider("SliderSound", t, 2.5f);
+		p.buttonVolumeMusic = Slider("SliderMusic", t, 3.5f);
+		p.buttonVolumeSound = Slider("SliderSound", t, 2.5f);
 		p.textResolution = Make.Text("ResolutionText", t, "", 0, 1.5f);
 		p.clip = Make.Clip("VolumeCheck");
 		p.matFlag = Make.Material("FlagLit");

@@ -89,13 +89,13 @@ public class Bank : MonoBehaviour
 		return true;
 	}
 
-    static public void GetNoGoodsList(Goods[] nedGoods, int[] nedCount, out Goods[] g, out int[] c)
+    static public void GetNoGoodsList(Goods[] needGoods, int[] needCount, out Goods[] g, out int[] c)
 	{
 		int count = 0;
-		for(int i = 0; i < nedGoods.Length; i++)
+		for(int i = 0; i < needGoods.Length; i++)
 		{
-			if (!Instance.listGoods.ContainsKey(nedGoods[i])) Instance.listGoods.Add(nedGoods[i], 0);
-			if (Instance.listGoods.ContainsKey(nedGoods[i]) && Instance.listGoods[nedGoods[i]] < nedCount[i])
+			if (!Instance.listGoods.ContainsKey(needGoods[i])) Instance.listGoods.Add(needGoods[i], 0);
+			if (Instance.listGoods.ContainsKey(needGoods[i]) && Instance.listGoods[needGoods[i]] < needCount[i])
 				count++;
 		}
 
@@ -103,12 +103,12 @@ public class Bank : MonoBehaviour
         c = new int[count];
 
 		int c_id = 0;
-		for(int i = 0; i < nedGoods.Length; i++)
+		for(int i = 0; i < needGoods.Length; i++)
 		{
-			if (Instance.listGoods.ContainsKey(nedGoods[i]) && Instance.listGoods[nedGoods[i]] < nedCount[i])
+			if (Instance.listGoods.ContainsKey(needGoods[i]) && Instance.listGoods[needGoods[i]] < needCount[i])
 			{
-				g[c_id] = nedGoods[i];
-				c[c_id++] = nedCount[i] - Instance.listGoods[nedGoods[i]];
+				g[c_id] = needGoods[i];
+				c[c_id++] = needCount[i] - Instance.listGoods[needGoods[i]];
 			}
 		}
 	}

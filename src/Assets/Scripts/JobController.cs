@@ -59,7 +59,7 @@ public class JobController : MonoBehaviour
 
         oldJob = job;
 
-        PushingOJob(job);
+        PushingOnJob(job);
 
         if (ControllerInput.Push && GUILevelTimer.ClickToStart)
             CliclOnJob(GetJobInPoint());
@@ -74,7 +74,7 @@ public class JobController : MonoBehaviour
             {
                 touching = true;
                 jobPush = GetJobInPoint();
-                PushingOJob(jobPush);
+                PushingOnJob(jobPush);
             }
         }
 
@@ -98,7 +98,7 @@ public class JobController : MonoBehaviour
         }
     }
 
-    void PushingOJob(Job job)
+    void PushingOnJob(Job job)
     {
         if (job != null)
             job.PushingOn();
@@ -125,7 +125,7 @@ public class JobController : MonoBehaviour
         if (HelpController.ClickOnJob() != null && HelpController.ClickOnJob() != job)
             job = null;
 
-        if (ControllerInput.IsMGUIContat)
+        if (ControllerInput.IsMGUIContact)
             job = null;
 
         if (job != null && HelpController.WaitingClickOnJobs != Jobs.None && HelpController.WaitingClickOnJobs != job.typeJob)

@@ -20,7 +20,7 @@ public class MissionBlock : MonoBehaviour {
 	BalanceMissionBlock	balance;
 	MGUIButton			button;
 
-	bool				showinhPointers = false;
+	bool				showingPointers = false;
 
 	void				Awake() {
 		button = GetComponent<MGUIButton>();
@@ -73,9 +73,9 @@ public class MissionBlock : MonoBehaviour {
 
 	void				CursorOn(MGUIButton b)
 	{
-		if (!showinhPointers)
+		if (!showingPointers)
 		{
-			showinhPointers = true;
+			showingPointers = true;
 			foreach (Job job in balance.jobs)
 				if (job.Status != JobStatus.JobEnd) 
 					job.ShowPointer(true);
@@ -92,9 +92,9 @@ public class MissionBlock : MonoBehaviour {
 
 	void				HidePointers()
 	{
-		if (showinhPointers)
+		if (showingPointers)
 		{
-			showinhPointers = false;
+			showingPointers = false;
 			foreach (Job job in balance.jobs)
 				job.ShowPointer(false);
 		}
@@ -103,7 +103,7 @@ public class MissionBlock : MonoBehaviour {
 
 	void				Update()
 	{
-		if (ControllerInput.TouchMode && ControllerInput.PushEnd && showinhPointers)
+		if (ControllerInput.TouchMode && ControllerInput.PushEnd && showingPointers)
 		{
 			HidePointers();
 		}
@@ -164,11 +164,11 @@ public class MissionBlock : MonoBehaviour {
 
 		if (Statistic.Instance.countMission <= 0)
 		{
-			FinisedLevel();
+			FinishedLevel();
 		}
 	}
 
-	void				FinisedLevel()
+	void				FinishedLevel()
 	{
 		GUICongratulations.Activate();
 		GUILevelTimer.StopTimer();

@@ -8,8 +8,8 @@ public class ControllerInput : MonoBehaviour
 	private static bool _pushing;
 	private static bool _push;
 	private static bool _pickInMGUI;
-	private static bool _isMGUIContat;
-	private static bool _anyClcik;
+	private static bool _isMGUIContact;
+	private static bool _anyClick;
 	private static Vector3 _position;
 
 	//===========================================================
@@ -18,8 +18,8 @@ public class ControllerInput : MonoBehaviour
 	public static bool PushEnd { get { return _pushEnd; } }
 	public static Vector3 Position { get { return _position; } }
 	public static bool PickInMGUI { get { return _pickInMGUI; } }
-	public static bool IsMGUIContat { get { return _isMGUIContat; } }
-	public static bool AnyKey { get { return _anyClcik; } }
+	public static bool IsMGUIContact { get { return _isMGUIContact; } }
+	public static bool AnyKey { get { return _anyClick; } }
 	public static bool TouchMode { get { return true; } }
 
 	//===========================================================
@@ -34,7 +34,7 @@ public class ControllerInput : MonoBehaviour
 	//===========================================================
 	public static void Clear()
 	{
-		_anyClcik = _isMGUIContat = _pickInMGUI = _push = _pushing = _pushEnd = false;
+		_anyClick = _isMGUIContact = _pickInMGUI = _push = _pushing = _pushEnd = false;
 		_position = new Vector3(-100, 0, -100);
 	}
 
@@ -54,13 +54,13 @@ public class ControllerInput : MonoBehaviour
 		if (TouchMode == false)
 		{
 			MouseCikl();
-			_anyClcik = Input.anyKey;
+			_anyClick = Input.anyKey;
 		}
 		//-------------------------------------------------------
 		else // если режим тачей
 		{
 			TouchCikl();
-			if (touchTrue) _anyClcik = touchTrue;
+			if (touchTrue) _anyClick = touchTrue;
 		}
 
 		UpdateMGUI();
@@ -78,7 +78,7 @@ public class ControllerInput : MonoBehaviour
 	{
 		// проерка на нажатие 3Д кнопок
 		ray = cam.ScreenPointToRay(_position);
-		_isMGUIContat = false;
+		_isMGUIContact = false;
 		if (Physics.Raycast(ray, out hit, 1000, maskGUI))
 		{
 			button = hit.transform.GetComponent<MGUIButton>();
@@ -95,7 +95,7 @@ public class ControllerInput : MonoBehaviour
 				oldButton = button;
 			}
 
-			_isMGUIContat = true;
+			_isMGUIContact = true;
 		}  // касание с объектом
 	}
 

@@ -80,7 +80,7 @@ public class ControllerRent : MonoBehaviour
 		}
 	}
 	
-	public  void EndRepaerSimaphore()
+	public  void EndRepairSimaphore()
 	{
 		BalanceLevel._this.SimaphoreRepair = false;
 		timeLine = balance._rentTimeLine - 2;

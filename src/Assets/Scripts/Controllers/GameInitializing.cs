@@ -11,7 +11,7 @@ public class GameInitializing : MonoBehaviour
 	{				
 		if (isOneLoad == false) isOneLoad = true;
 		
-		Display.DoReplaceResalution();
+		Display.DoReplaceResolution();
 	}
 	
 	//===========================================================

@@ -15,7 +15,7 @@ public class MeshScrolling : MonoBehaviour
 	public int[] countAnimKeysFrame;
 
 	//===========================================================
-	private Vector2[] deffaultUV;
+	private Vector2[] defaultUV;
 	private Vector2[] frameUV;
 	private Vector2 moveX;
 	private Vector2 moveY;
@@ -29,7 +29,7 @@ public class MeshScrolling : MonoBehaviour
 	private float fpsPause;
 	private int maxFrame;
 	private bool playAnimations;
-	private Renderer _rederer;
+	private Renderer _renderer;
 
 	//===========================================================
 	private void Awake()
@@ -37,17 +37,17 @@ public class MeshScrolling : MonoBehaviour
 		useGUILayout = false;
 		fpsPause = 1 / fps;
 		mesh = GetComponent<MeshFilter>().mesh;
-		_rederer = GetComponent<Renderer>();
+		_renderer = GetComponent<Renderer>();
 		moveX = new Vector2(1.0f / countFrameX, 0);
 		moveY = new Vector2(0, - (1.0f / countFrameY));
 
-		deffaultUV = new Vector2[mesh.uv.Length];
+		defaultUV = new Vector2[mesh.uv.Length];
 		frameUV = new Vector2[mesh.uv.Length];
 
 		for (int i = 0; i < mesh.uv.Length; i++) // начало первого кадра
 		{
-			deffaultUV[i].x = mesh.uv[i].x;
-			deffaultUV[i].y = mesh.uv[i].y;
+			defaultUV[i].x = mesh.uv[i].x;
+			defaultUV[i].y = mesh.uv[i].y;
 		}
 
 		if (rndFrameX) playedFrame = currentFrameX = Random.Range(0, countFrameX);
@@ -56,7 +56,7 @@ public class MeshScrolling : MonoBehaviour
 	// включение/отключение текстуры
 	public bool Show
 	{
-		set { _rederer.enabled = value; }
+		set { _renderer.enabled = value; }
 	}
 
 	//===========================================================
@@ -114,9 +114,9 @@ public class MeshScrolling : MonoBehaviour
 	//===========================================================
 	private void SetFrame(int x, int y)
 	{
-		for (int i = 0; i < deffaultUV.Length; i++)
+		for (int i = 0; i < defaultUV.Length; i++)
 		{
-			frameUV[i] = deffaultUV[i] + ((moveX * x) + (moveY * y));
+			frameUV[i] = defaultUV[i] + ((moveX * x) + (moveY * y));
 		}
 
 		mesh.uv = frameUV;

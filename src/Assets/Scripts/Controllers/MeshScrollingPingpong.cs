@@ -16,7 +16,7 @@ public class MeshScrollingPingpong : MonoBehaviour
 	public int countAnimKeysFrame;
 
 	//===========================================================
-	private Vector2[] deffaultUV;
+	private Vector2[] defaultUV;
 	private Vector2[] frameUV;
 	private Vector2 moveX;
 	private Vector2 moveY;
@@ -43,13 +43,13 @@ public class MeshScrollingPingpong : MonoBehaviour
 		moveX = new Vector2(1.0f / countFrameX, 0);
 		moveY = new Vector2(0, - (1.0f / countFrameY));
 
-		deffaultUV = new Vector2[mesh.uv.Length];
+		defaultUV = new Vector2[mesh.uv.Length];
 		frameUV = new Vector2[mesh.uv.Length];
 
 		for (int i = 0; i < mesh.uv.Length; i++) // начало первого кадра
 		{
-			deffaultUV[i].x = mesh.uv[i].x;
-			deffaultUV[i].y = mesh.uv[i].y;
+			defaultUV[i].x = mesh.uv[i].x;
+			defaultUV[i].y = mesh.uv[i].y;
 		}
 
 		playedFrame = currentFrameX = Random.Range(startKeysFrameX, countFrameX);
@@ -115,9 +115,9 @@ public class MeshScrollingPingpong : MonoBehaviour
 	//===========================================================
 	private void SetFrame(int x, int y)
 	{
-		for (int i = 0; i < deffaultUV.Length; i++)
+		for (int i = 0; i < defaultUV.Length; i++)
 		{
-			frameUV[i] = deffaultUV[i] + ((moveX * x) + (moveY * y));
+			frameUV[i] = defaultUV[i] + ((moveX * x) + (moveY * y));
 		}
 
 		mesh.uv = frameUV;

@@ -19,7 +19,7 @@ public class GUIInfo : MonoBehaviour
 	public MeshFilter fonMeshFilter = null;
 	Transform arrowTr = null;
 	Vector3 arrowPos = Vector3.zero;
-	float arowX = 0.0f;
+	float arrowX = 0.0f;
 	bool arrowShow = false;
 	Job showingJob = null;
 	InfoType openedInfo = InfoType.None;
@@ -57,10 +57,10 @@ public class GUIInfo : MonoBehaviour
 	{
 		if (arrowShow)
 		{
-			arowX = Mathf.Lerp(arowX, 0.3f, Time.deltaTime);
-			if (arowX >= 0.2f)
-				arowX = 0.0f;
-			arrowTr.localPosition = new Vector3(arrowPos.x + arowX, arrowPos.y, arrowPos.z);
+			arrowX = Mathf.Lerp(arrowX, 0.3f, Time.deltaTime);
+			if (arrowX >= 0.2f)
+				arrowX = 0.0f;
+			arrowTr.localPosition = new Vector3(arrowPos.x + arrowX, arrowPos.y, arrowPos.z);
 		}
 	}
 

@@ -3,8 +3,8 @@ using UnityEngine;
 public class GUIInfoOffice : GUIInfoPriceJob
 {
 	public Mesh[] stadiaStop = null;
-	public Mesh[] stadiaUpdade = null;
-	public Mesh[] sdadiaIcons = null;
+	public Mesh[] stadiaUpgrade = null;
+	public Mesh[] stadiaIcons = null;
 
 	public override void Activate(GUIInfo info, Job job)
 	{
@@ -13,11 +13,11 @@ public class GUIInfoOffice : GUIInfoPriceJob
 		BuildingWorkCenter office = job as BuildingWorkCenter;
 		if (office.Status == JobStatus.JobEnd)
 		{
-			info.SetIcoAndDescription(sdadiaIcons[office.GetLevel], stadiaStop[office.GetLevel]);
+			info.SetIcoAndDescription(stadiaIcons[office.GetLevel], stadiaStop[office.GetLevel]);
 		}
 		else
 		{
-			info.SetIcoAndDescription(sdadiaIcons[office.GetLevel], stadiaUpdade[office.GetLevel]);
+			info.SetIcoAndDescription(stadiaIcons[office.GetLevel], stadiaUpgrade[office.GetLevel]);
 		}
 		//check on last level (no nessesary item for upgrade)
 		if (office.GetLevel + 1 == BalanceLevel._this.officeMaxLevel)

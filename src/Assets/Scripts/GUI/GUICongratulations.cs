@@ -13,7 +13,7 @@ public class GUICongratulations : MonoBehaviour
 	public GameObject fxConfit;
 	
 	public bool pauseShowing;
-    public float pauzeShowingTimer;
+    public float pauseShowingTimer;
 
 	public Transform starTransform;
     public Renderer starRender;
@@ -64,7 +64,7 @@ public class GUICongratulations : MonoBehaviour
 		//отложенный показ
 		if (pauseShowing)
         {
-            if ((pauzeShowingTimer -= Time.deltaTime) <= 0)
+            if ((pauseShowingTimer -= Time.deltaTime) <= 0)
             {
                 Show = true;
                 pauseShowing = false;
@@ -114,7 +114,7 @@ public class GUICongratulations : MonoBehaviour
 		{
 			activate=value;
 			if(value)ScanScores();
-			else CleraScores();
+			else ClearScores();
 			
 			button.BlockButton=!value;
 			
@@ -173,7 +173,7 @@ public class GUICongratulations : MonoBehaviour
 	}
 	
 	//==============================
-	void CleraScores()
+	void ClearScores()
 	{
 		for (int i=0; i<numberTo.Length; i++)
 		{
@@ -219,7 +219,7 @@ public class GUICongratulations : MonoBehaviour
 		c.easyMode = Profile.GetBool(Profile.Keys.GameModeNoTime, true);
 		
 		c.pauseShowing = true;
-		c.pauzeShowingTimer = TIMER_TO_SHOW;
+		c.pauseShowingTimer = TIMER_TO_SHOW;
 		
 		ControllerMusic.Win();
 	}

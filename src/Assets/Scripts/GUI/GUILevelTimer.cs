@@ -6,11 +6,11 @@ public class GUILevelTimer : MonoBehaviour
 	
 	public Transform lineGreen, lineRed;
 	public Renderer renderLineGreen, renderMiniLineGreen, renderMiniLineRed, renderNoTimer, rClickToStart;
-	public IcoScalePingPong scaleClickToStrat;
+	public IcoScalePingPong scaleClickToStart;
 	
 	float timer, fullTimer, maxTimer, maxTimerRed;
 	bool redZone, clickToStart, activateClickToStart;
-	float timerTOClickToStart;
+	float timerToClickToStart;
 	
 	public bool goTimer=true;
 	
@@ -41,7 +41,7 @@ public class GUILevelTimer : MonoBehaviour
 		
 		if(!HelpController.IsActive())ActivateClickToStart();
 		else{
-			scaleClickToStrat.play=false;
+			scaleClickToStart.play=false;
 			rClickToStart.enabled=false;
 		}
 		
@@ -52,13 +52,13 @@ public class GUILevelTimer : MonoBehaviour
 		
 		if(activateClickToStart && !clickToStart)
 		{
-			if((timerTOClickToStart+=Time.deltaTime)>=0.2f && ControllerInput.AnyKey)
+			if((timerToClickToStart+=Time.deltaTime)>=0.2f && ControllerInput.AnyKey)
 			{
 				ControllerInput.Clear();
 				JobController._this.ClearPushing();
 			
 				clickToStart=true;
-				scaleClickToStrat.play=false;
+				scaleClickToStart.play=false;
 				rClickToStart.enabled=false;
 			}
 		}
@@ -154,13 +154,13 @@ public class GUILevelTimer : MonoBehaviour
 		ControllerInput.Clear();
 		
 		_this.activateClickToStart=true;
-		_this.scaleClickToStrat.play=true;
+		_this.scaleClickToStart.play=true;
 		_this.rClickToStart.enabled=true;
 	}
 	public static void SkipClickToStart()
 	{
 		_this.clickToStart=true;
-		_this.scaleClickToStrat.play=false;
+		_this.scaleClickToStart.play=false;
 		_this.rClickToStart.enabled=false;
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class HelpArrow : MonoBehaviour 
 {
-	public float distentionZ;
+	public float distanceZ;
 	public Transform arrowTransform;
 	//==========================
 	Camera cam;
@@ -87,7 +87,7 @@ public class HelpArrow : MonoBehaviour
 		}else{
 			ray = cam.ScreenPointToRay(cam.WorldToScreenPoint(pointIn.position + moveV3));
 		}
-		_transform.position = ray.GetPoint(distentionZ);
+		_transform.position = ray.GetPoint(distanceZ);
 		if(guiPosition) _transform.position += new Vector3(0,0,-0.2f);
 	}
 	

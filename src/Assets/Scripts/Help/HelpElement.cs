@@ -32,7 +32,7 @@ public class HelpElement : MonoBehaviour
 	
 	public bool arrowOnGUI;
 	public Transform[] arrowIn;
-	public Vector3 arrowMoveCeter;
+	public Vector3 arrowMoveCenter;
 	public float[] arrowAngle;
 	
 	public bool endInActivate;
@@ -186,7 +186,7 @@ public class HelpElement : MonoBehaviour
 		helpController.ArrowsHide();
 		for(int i=0; i<arrowIn.Length; i++)
 		{
-			helpController.arrow[i].SetArrowIn(arrowIn[i], arrowAngle[i], arrowMoveCeter, arrowOnGUI);
+			helpController.arrow[i].SetArrowIn(arrowIn[i], arrowAngle[i], arrowMoveCenter, arrowOnGUI);
 		}
 		
 		if(skipIsNoTimer && !BalanceLevel._this.isTimer)

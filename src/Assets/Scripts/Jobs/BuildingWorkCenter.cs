@@ -52,7 +52,7 @@ public class BuildingWorkCenter : Job
             updateArrow.enabled = true;
         }
         _trUpdateArrow = updateArrow.transform;
-        UpdateCounWorkers();
+        UpdateCountWorkers();
     }
 
     public int GetLevel
@@ -89,7 +89,7 @@ public class BuildingWorkCenter : Job
         // Effect
         ticMovePoint = 1;
         countWorkers++;
-        UpdateCounWorkers();
+        UpdateCountWorkers();
         ControllerFx.Add(FxType.Dust, transform.position);
         balance = balanceUpdate;
         Sound.Play(clipEndUpdate);
@@ -167,7 +167,7 @@ public class BuildingWorkCenter : Job
                         job.Status = JobStatus.WorkerMove;
                         job.balance.PayDec();
                         job.WorkerGoToJob();
-                        UpdateCounWorkers();
+                        UpdateCountWorkers();
                     }
                     else
                     {
@@ -311,7 +311,7 @@ public class BuildingWorkCenter : Job
                 {
                     j.Status = JobStatus.WorkerMove;
                     j.WorkerGoToJob();
-                    UpdateCounWorkers();
+                    UpdateCountWorkers();
                 }
                 else
                 {
@@ -337,7 +337,7 @@ public class BuildingWorkCenter : Job
         }
     }
 
-    public void UpdateCounWorkers()
+    public void UpdateCountWorkers()
     {
         int countFreeWorkers = 0;
         for (int i = 0; i < countWorkers; i++)

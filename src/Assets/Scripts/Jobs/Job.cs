@@ -151,7 +151,7 @@ public class Job : MonoBehaviour
         {
             Status = JobStatus.Waiting;
         }
-        worker.JobComlited();
+        worker.JobCompleted();
         if (balance.hideInPoint)
         {
             worker.Show = true;

@@ -4,17 +4,17 @@ public class JobCollectionRepair : Job
 {
     public MeshRenderer[] repairPlask;
     public AudioClip[] soundHit;
-    public GameObject fxRepaer;
+    public GameObject fxRepair;
     public AudioClip clipEndStadia;
-    public TrainStopper stoper;
+    public TrainStopper stopper;
     public int repair;
-    private bool endRepaer;
+    private bool endRepair;
     
     protected override void FxLoopHit()
     {
         base.FxLoopHit();
         Sound.Play(soundHit);
-        Instantiate(fxRepaer, transform.position, default(Quaternion));
+        Instantiate(fxRepair, transform.position, default(Quaternion));
     }
 
     public override void WorkerEndJob()
@@ -40,16 +40,16 @@ public class JobCollectionRepair : Job
         }
         else
         {
-            endRepaer = true;
-            NowEndRepaer();
+            endRepair = true;
+            NowEndRepair();
         }
     }
 
-    protected virtual void NowEndRepaer()
+    protected virtual void NowEndRepair()
     {
-        if (stoper != null)
+        if (stopper != null)
         {
-            stoper.activate = false;
+            stopper.activate = false;
         }
     }
 
@@ -61,11 +61,11 @@ public class JobCollectionRepair : Job
         }
     }
 
-    public bool EndRepaer
+    public bool EndRepair
     {
         get
         {
-            return endRepaer;
+            return endRepair;
         }
     }
 }

@@ -5,11 +5,11 @@ public class SceneLogo : MonoBehaviour
 {
 		public float pause = 3;
 		public List<Texture> listLogo = new List<Texture>();
-		private int curentLogo = 0;
+		private int currentLogo = 0;
 		public Renderer rendererMat;
 		private bool next = false;
 		public bool scanFile = false;
-		public string nexSceneName;
+		public string nextSceneName;
 		private List<WWW> listLogoWWW = new List<WWW>();
 		private bool loadLevel = false;
 		private bool loadDone = true;
@@ -67,7 +67,7 @@ public class SceneLogo : MonoBehaviour
 
 				if (loadDone) {
 						if (noLogo || (loadLevel && !ScreenFade.Playing)) {
-								Application.LoadLevel (nexSceneName);
+								Application.LoadLevel (nextSceneName);
 						}
 			
 						if (!loadLevel) {
@@ -91,9 +91,9 @@ public class SceneLogo : MonoBehaviour
 				}
 
 				if (next && !ScreenFade.Playing) {
-						curentLogo++;
+						currentLogo++;
 
-						if (curentLogo > listLogo.Count - 1) {
+						if (currentLogo > listLogo.Count - 1) {
 								ScreenFade.Fade = true;
 								loadLevel = true;
 						} else {
@@ -106,7 +106,7 @@ public class SceneLogo : MonoBehaviour
 
 		private void Next ()
 		{
-				if (curentLogo < listLogo.Count - 1) {
+				if (currentLogo < listLogo.Count - 1) {
 						ScreenFade.Fade = true;
 				}
 
@@ -116,9 +116,9 @@ public class SceneLogo : MonoBehaviour
 
 		private void SetLogo ()
 		{
-				if ((listLogo.Count - 1) >= curentLogo) {
-						if (listLogo [curentLogo] != null) {
-								rendererMat.material.mainTexture = listLogo [curentLogo];
+				if ((listLogo.Count - 1) >= currentLogo) {
+						if (listLogo [currentLogo] != null) {
+								rendererMat.material.mainTexture = listLogo [currentLogo];
 						}
 				}
 		}

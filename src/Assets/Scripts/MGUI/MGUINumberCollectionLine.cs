@@ -17,7 +17,7 @@ public class MGUINumberCollectionLine : MonoBehaviour
 	private Transform[] listNumbersTransform;
 	private bool activate = false;
 	private string shownText;
-	private Vector3 startPositon;
+	private Vector3 startPosition;
 	
 	private int colorFrame = 0;
 	
@@ -58,8 +58,8 @@ public class MGUINumberCollectionLine : MonoBehaviour
 			float toMove = space * lenString / 2 - space / 2;
 			
 			for (int i = 0; i< listNumbersTransform.Length; i++) {
-				listNumbersTransform [i].localPosition = startPositon +
-					new Vector3 (startPositon.x - toMove + space * i, 0, 0);
+				listNumbersTransform [i].localPosition = startPosition +
+					new Vector3 (startPosition.x - toMove + space * i, 0, 0);
 			}
 		}
 
@@ -111,7 +111,7 @@ public class MGUINumberCollectionLine : MonoBehaviour
 			if (toLeft) {
 				_toMove *= -1;
 			}
-			startPositon = Vector3.zero;
+			startPosition = Vector3.zero;
 			
 			listNumbersTransform = new Transform[length];
 			

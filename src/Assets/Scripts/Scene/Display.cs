@@ -12,7 +12,7 @@ public static class Display {
 	/// </summary>
 	public static event EventHandler EventReplaceResolution;
 	
-	public static Rect GetRectForResolutuion(Vector3 point, float sizeX, float sizeY) {
+	public static Rect GetRectForResolution(Vector3 point, float sizeX, float sizeY) {
 		float px, py, pw, ph;
 		Vector3 p = GameObject.FindGameObjectWithTag("CameraGUI").GetComponent<Camera>().WorldToScreenPoint(point);
 		
@@ -25,7 +25,7 @@ public static class Display {
 		return new Rect(px, py, pw, ph); 
 	}
 	
-	public static Rect GetRectForResolutuionNew(Vector3 point, float sizeX, float sizeY) {
+	public static Rect GetRectForResolutionNew(Vector3 point, float sizeX, float sizeY) {
 		Camera cam = GameObject.FindGameObjectWithTag("CameraGUI").GetComponent<Camera>();
 		
 		Vector3 p1 = cam.WorldToScreenPoint(new Vector3(point.x, point.y * -1, point.z) - new Vector3(sizeX, sizeY, 0));
@@ -54,7 +54,7 @@ public static class Display {
 	/// Установлено ли разрешение камер для игры?
 	/// </summary>
 	private static bool ResolReplace;
-	private static int resolutionReplaceFram;
+	private static int resolutionReplaceFrame;
 	
 	/// <summary>
 	/// Ширина экрана
@@ -87,9 +87,9 @@ public static class Display {
 	/// Перезагружаем разрешение камеры для игры!
 	/// </summary>
 	public static void UpdateReplaceResolution() {
-		if (!ResolReplace && resolutionReplaceFram < Time.frameCount) {
+		if (!ResolReplace && resolutionReplaceFrame < Time.frameCount) {
 			ResolReplace = true;
-			DoReplaceResalution();
+			DoReplaceResolution();
 		}
 	}
 	
@@ -127,7 +127,7 @@ public static class Display {
 	/// <summary>
 	/// Перезагружаем все камеры с учетом разрешения экрана
 	/// </summary>
-	public static void DoReplaceResalution() {
+	public static void DoReplaceResolution() {
 		if (EventReplaceResolution != null) {
 			EventReplaceResolution();
 		}
@@ -149,7 +149,7 @@ public static class Display {
 	/// <see cref="System.Boolean"/>
 	/// </param>
 	public static void SetResolution(int width, int height, bool fullscreen) {
-		resolutionReplaceFram = Time.frameCount;
+		resolutionReplaceFrame = Time.frameCount;
 		ResolReplace          = false;
 		
 		Screen.SetResolution(

@@ -28,7 +28,7 @@ public class Train : MonoBehaviour {
 	public AudioClip   clipStopVapor;
 	public AudioClip   clipTootBig;
 	public AudioClip   clipMove;
-	public AudioClip   clipStoping;
+	public AudioClip   clipStopping;
 	
 	public float speedTrain              = 1.5f;
 	public float distanceVagon           = 0.45f;
@@ -36,7 +36,7 @@ public class Train : MonoBehaviour {
 	// Новый ли поезд?
 	private bool newTrain;
 	// На какой трассе поезд
-	private int pachID;
+	private int pathID;
 	// Двигается ли поезд
 	private bool moving;
 	// Коллбек на виборку связанности
@@ -48,13 +48,13 @@ public class Train : MonoBehaviour {
 	// Если истенно - поезд замедляется
 	private bool slowSpeed;
 	// Скорость замедления
-	private float speedStoping;
+	private float speedStopping;
 	// Если истенно - поезд выдет дым
 	private bool fxSmokeBlack;
 	// Таймер отображения звука остановки
-	private float timerStopingSound;
+	private float timerStoppingSound;
 	// Какой точки поезд касается
-	private TrainStopper[] stopers;
+	private TrainStopper[] stoppers;
 	private System.Collections.Generic.List<Transform> listVagonForRnd = new System.Collections.Generic.List<Transform>();
 	
 	// Базовый инстанс
@@ -84,7 +84,7 @@ public class Train : MonoBehaviour {
 		rent     = ControllerRent.Get();
 		
 		// Поиск точек на которых поезд может замедлится
-		stopers  = TrainStopper.GetList();
+		stoppers  = TrainStopper.GetList();
 		
 		Show     = false;
 	}
@@ -94,37 +94,37 @@ public class Train : MonoBehaviour {
 		// Если поезд двигается замедляем при установке пути
 		if (moving) {
 			// Поиск седла замедления при его наличии - устанавливаем значения
-			for (int i = 0; i < stopers.Length; i++) {
-				if (Vector3.Distance(stopers[i].GetPosition, 
-				new Vector3(trDirection.position.x, 0, trDirection.position.z)) <= stopers[i].radios) {
-					stopers[i].TraunContactOn();
+			for (int i = 0; i < stoppers.Length; i++) {
+				if (Vector3.Distance(stoppers[i].GetPosition, 
+				new Vector3(trDirection.position.x, 0, trDirection.position.z)) <= stoppers[i].radios) {
+					stoppers[i].TrainContactOn();
 						
-						if (stopers[i].activate) {
-							stopers[i].SetFirstContact = true;
-							if (stopers[i].playSound && !speedCheckContact && speed > 1) {
-								Sound.Play(clipStoping);
+						if (stoppers[i].activate) {
+							stoppers[i].SetFirstContact = true;
+							if (stoppers[i].playSound && !speedCheckContact && speed > 1) {
+								Sound.Play(clipStopping);
 							}
 							
-							if (stopers[i].speedTrain == 0 && speed != 0) {
-								Sound.Play(clipStoping);
+							if (stoppers[i].speedTrain == 0 && speed != 0) {
+								Sound.Play(clipStopping);
 							}
 							speedCheckContact = true;
-							SetSpeedSlow(stopers[i].speedTrain);
-							speedStoping = stopers[i].speedStoping;
-							if (stopers[i].simaphore) {
+							SetSpeedSlow(stoppers[i].speedTrain);
+							speedStopping = stoppers[i].speedStopping;
+							if (stoppers[i].simaphore) {
 								break;
 							}
 						}
 				} else {
-					stopers[i].TraunContactOff();
+					stoppers[i].TrainContactOff();
 				}
 			}
 			
 			// Начинаем воспроизведение звука ожидания 
 			// если поезд тормажен и седла не установлены
 			if (speed == 0 && !ControllerRent._this.IsFinishedLevel()) {
-				if ((timerStopingSound -= Time.deltaTime) <= 0 ) {
-					timerStopingSound = Random.Range(3f, 10f);
+				if ((timerStoppingSound -= Time.deltaTime) <= 0 ) {
+					timerStoppingSound = Random.Range(3f, 10f);
 					Sound.Play(clipTootWaiting);
 				}
 			}
@@ -135,14 +135,14 @@ public class Train : MonoBehaviour {
 					Sound.Play(clipMove);
 					Sound.Play(clipTootSmall);
 				}
-				speedStoping = 2;
+				speedStopping = 2;
 				SetSpeedSlow();
 			}
 		}
 		
 		// Если нужно замедление - замедляем
 		if (slowSpeed) {
-			SetSpeed(Mathf.Lerp(speed, slowSpeedTo, speedStoping * Time.deltaTime));
+			SetSpeed(Mathf.Lerp(speed, slowSpeedTo, speedStopping * Time.deltaTime));
 			
 			float speedDiff = speed - slowSpeedTo;
 			
@@ -198,8 +198,8 @@ public class Train : MonoBehaviour {
 				smokeWhite.Stop();
 				moving = false;
 				Show = false;
-				for (int i = 0; i < stopers.Length; i++) {
-					stopers[i].SetFirstContact = false;
+				for (int i = 0; i < stoppers.Length; i++) {
+					stoppers[i].SetFirstContact = false;
 				}
 			}
 		}
@@ -316,7 +316,7 @@ public class Train : MonoBehaviour {
 	}
 	
 	string GetClipName() {
-		return CLIP_NAME + pachID;
+		return CLIP_NAME + pathID;
 	}
 	
 	public static Train Get() {

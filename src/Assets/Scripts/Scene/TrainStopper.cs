@@ -8,7 +8,7 @@ public class TrainStopper : MonoBehaviour {
 	public bool activate;	// Точка тормозит поезд
 	public bool playSound = true;	// Звук торможения
 	public float speedTrain;	// До какой скорости замедляется поезд, 0 - остановка
-	public float speedStoping = 2;	// Скорость замедления
+	public float speedStopping = 2;	// Скорость замедления
 	public bool simaphore;	// Точка семафора - дальше точки не проверяются
 
 	// Поезд касается точки
@@ -40,11 +40,11 @@ public class TrainStopper : MonoBehaviour {
 		}
 	}
 
-	public void TraunContactOn() {
+	public void TrainContactOn() {
 		isTrain = true;
 	}
 
-	public void TraunContactOff() {
+	public void TrainContactOff() {
 		isTrain = false;
 	}
 

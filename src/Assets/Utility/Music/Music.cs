@@ -6,7 +6,7 @@ public class Music : MonoBehaviour
 	public float levelVolume;
 	bool smoothPlay;
 	bool playing;
-	AudioClip clipFoReplace;
+	AudioClip clipForReplace;
 	float setTime;
 	bool replaceRndTime;
 	float speedForSmooth;
@@ -62,15 +62,15 @@ public class Music : MonoBehaviour
 				{
 					volume = 0;
 					//если надо проигрываем заменяемую музыку
-					if(clipFoReplace != null)
+					if(clipForReplace != null)
 					{
-						Play(clipFoReplace);
+						Play(clipForReplace);
 						smoothPlay = !smoothPlay;
 						if(replaceRndTime)
 						{
-							GetComponent<AudioSource>().time = Random.Range(0, clipFoReplace.length);
+							GetComponent<AudioSource>().time = Random.Range(0, clipForReplace.length);
 						}
-						clipFoReplace = null;
+						clipForReplace = null;
 					}
 				}
 				GetComponent<AudioSource>().volume = volume;
@@ -98,7 +98,7 @@ public class Music : MonoBehaviour
 		smoothPlay = false;
 		playing = false;
 		replaceRndTime = rndTimeStart;
-		clipFoReplace = clip;
+		clipForReplace = clip;
 	}
 
 	public void StopSmooth(float speedSmooth)
@@ -107,7 +107,7 @@ public class Music : MonoBehaviour
 		speedForSmooth = speedSmooth;
 		smoothPlay = false;
 		playing = false;
-		clipFoReplace = null;
+		clipForReplace = null;
 	}
 
 	void Play(AudioClip clip)
@@ -152,7 +152,7 @@ public class Music : MonoBehaviour
 		}
 	}
 
-	public static bool MuteGloabal
+	public static bool MuteGlobal
 	{
 		set
 		{

@@ -58,7 +58,7 @@ public static class Profile
 	}	
 
 	//установка дефолтовых параметров
-	private static void Deffault(Keys k, bool activePlayer)
+	private static void Default(Keys k, bool activePlayer)
 	{
 		if(!PlayerPrefs.HasKey(GetKeyActive(k, activePlayer)))
 		{
@@ -143,7 +143,7 @@ public static class Profile
 	//получить флаг
 	public static bool GetBool(Keys k, bool activePlayer = true)
 	{
-		Deffault(k, activePlayer);
+		Default(k, activePlayer);
 		if(PlayerPrefs.GetInt(GetKeyActive(k, activePlayer)) == 1)
 			return true;
 		return false;
@@ -159,7 +159,7 @@ public static class Profile
 //получить целочисленное значение
 	public static int GetInt(Keys k, bool activePlayer)
 	{
-		Deffault(k, activePlayer);
+		Default(k, activePlayer);
 		return PlayerPrefs.GetInt(GetKeyActive(k, activePlayer));
 	}
 
@@ -182,7 +182,7 @@ public static class Profile
 	//получить не целочисленное значение
 	public static float GetFloat(Keys k, bool activePlayer)
 	{
-		Deffault(k, activePlayer);
+		Default(k, activePlayer);
 		return PlayerPrefs.GetFloat(GetKeyActive(k, activePlayer));
 	}
 
@@ -203,7 +203,7 @@ public static class Profile
 	//получить список имен	
 	public static string[] GetNames()
 	{
-		Deffault(Keys.ActiveProfile, false);
+		Default(Keys.ActiveProfile, false);
 		string[] names = new string[MAX_PROFILE];
 		for(int i = 0; i < names.Length; i++)
 			if(!PlayerPrefs.HasKey(GetKeyName(Keys.PlayerName, i)))
@@ -292,7 +292,7 @@ public static class Profile
 	public static bool[] GetLineBool(Keys k, bool activePlayer)
 	{
 		string key = GetKeyActive(k, activePlayer);
-		Deffault(k, activePlayer);
+		Default(k, activePlayer);
 		string line = PlayerPrefs.GetString(key);
 		bool[] arr = new bool[line.Length];
 		for(int i = 0; i < arr.Length; i++)
@@ -343,7 +343,7 @@ public static class Profile
 	public static int[] GetLineInt(Keys k, bool activePlayer = true)
 	{
 		string key = GetKeyActive(k, activePlayer);
-		Deffault(k, activePlayer);
+		Default(k, activePlayer);
 
 		string str = PlayerPrefs.GetString(key);		
 		ArrayList arr = new ArrayList();

@@ -38,7 +38,7 @@ public class PanelRecords : MGUIPanel
     {
         base.Start();
         buttons[0].eventPushOnButton += new EventHandlerMGUIButton(CloseDefault);
-        CreateDeffaultPlayers();
+        CreateDefaultPlayers();
         ShowPlayers();
     }
 
@@ -51,7 +51,7 @@ public class PanelRecords : MGUIPanel
         }
     }
 
-    private void CreateDeffaultPlayers()
+    private void CreateDefaultPlayers()
     {
         players.Add(new PlayerScores(Localization._this._recordsNames[0], 33000));
         players.Add(new PlayerScores(Localization._this._recordsNames[1], 30000));

@@ -3,15 +3,15 @@ using UnityEngine;
 public class PanelOptions : MGUIPanel
 {
 	public AudioClip clip = null;
-	public MGUIButtonScroll buttonVollumeMusic = null;
-	public MGUIButtonScroll buttonVollumeSound = null;
+	public MGUIButtonScroll buttonVolumeMusic = null;
+	public MGUIButtonScroll buttonVolumeSound = null;
 
 	protected override void Start()
 	{
 		buttons[0].eventPushOnButton += new EventHandlerMGUIButton(ClickBack);
 		buttons[1].eventPushOnButton += new EventHandlerMGUIButton(ClickOk);
-		buttonVollumeMusic.eventMove += new EventHandler(ClickVollumeMusic);
-		buttonVollumeSound.eventMove += new EventHandler(ClickVollumeSound);
+		buttonVolumeMusic.eventMove += new EventHandler(ClickVolumeMusic);
+		buttonVolumeSound.eventMove += new EventHandler(ClickVolumeSound);
 		UpdateVolume();
 	}
 
@@ -24,31 +24,31 @@ public class PanelOptions : MGUIPanel
 		}
 	}
 
-	void ClickVollumeSound()
+	void ClickVolumeSound()
 	{
-		float f = buttonVollumeSound.GetScrollLevel;
+		float f = buttonVolumeSound.GetScrollLevel;
 		Sound.Play(clip);
 		Sound.SetVolume = f;
 	}
 
-	void ClickVollumeMusic()
+	void ClickVolumeMusic()
 	{
-		float f = buttonVollumeMusic.GetScrollLevel;
+		float f = buttonVolumeMusic.GetScrollLevel;
 		Music.GetMusic().SetVolume = f;
 		MusicAmbience.Instance.SetVolume = f;
 	}
 
 	void UpdateVolume()
 	{
-		buttonVollumeMusic.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeMusic, false);
-		buttonVollumeSound.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeSound, false);
+		buttonVolumeMusic.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeMusic, false);
+		buttonVolumeSound.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeSound, false);
 
 	}
 
 	void ClickOk(MGUIButton b)
 	{
-		Profile.SetFloat(Profile.Keys.VolumeMusic, buttonVollumeMusic.GetScrollLevel, false);
-		Profile.SetFloat(Profile.Keys.VolumeSound, buttonVollumeSound.GetScrollLevel, false);
+		Profile.SetFloat(Profile.Keys.VolumeMusic, buttonVolumeMusic.GetScrollLevel, false);
+		Profile.SetFloat(Profile.Keys.VolumeSound, buttonVolumeSound.GetScrollLevel, false);
 		CloseDefault(null);
 	}
 

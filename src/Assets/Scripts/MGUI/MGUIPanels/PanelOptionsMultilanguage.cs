@@ -4,8 +4,8 @@ public class PanelOptionsMultilanguage : MGUIPanel
 {
 	public TextMesh textResolution = null;
 	public AudioClip clip = null;
-	public MGUIButtonScroll buttonVollumeMusic = null;
-	public MGUIButtonScroll buttonVollumeSound = null;
+	public MGUIButtonScroll buttonVolumeMusic = null;
+	public MGUIButtonScroll buttonVolumeSound = null;
 	public Material matFlag = null;
 	public Material matFlagBlack = null;
 	bool fullScreen;
@@ -23,8 +23,8 @@ public class PanelOptionsMultilanguage : MGUIPanel
 		buttons[6].eventPushOnButton += new EventHandlerMGUIButton(ClickOnFlag);
 		buttons[7].eventPushOnButton += new EventHandlerMGUIButton(ClickOnFlag);
 		buttons[8].eventPushOnButton += new EventHandlerMGUIButton(ClickOnFlag);
-		buttonVollumeMusic.eventMove += new EventHandler(ClickVollumeMusic);
-		buttonVollumeSound.eventMove += new EventHandler(ClickVollumeSound);
+		buttonVolumeMusic.eventMove += new EventHandler(ClickVolumeMusic);
+		buttonVolumeSound.eventMove += new EventHandler(ClickVolumeSound);
 		//window mode
 		fullScreen = Profile.GetBool(Profile.Keys.FullScreen, false);
 		UpdateWinMode();
@@ -121,42 +121,42 @@ public class PanelOptionsMultilanguage : MGUIPanel
 		return listResolutions[resolutionID].width + "x" + listResolutions[resolutionID].height;
 	}
 
-	void ClickVollumeSound()
+	void ClickVolumeSound()
 	{
-		float f = buttonVollumeSound.GetScrollLevel;
+		float f = buttonVolumeSound.GetScrollLevel;
 		Sound.Play(clip);
 		Sound.SetVolume = f;
 	}
 
-	void ClickVollumeMusic()
+	void ClickVolumeMusic()
 	{
-		float f = buttonVollumeMusic.GetScrollLevel;
+		float f = buttonVolumeMusic.GetScrollLevel;
 		Music.GetMusic().SetVolume = f;
 		MusicAmbience.Instance.SetVolume = f;
 	}
 
 	void UpdateVolume()
 	{
-		buttonVollumeMusic.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeMusic, false);
-		buttonVollumeSound.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeSound, false);
+		buttonVolumeMusic.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeMusic, false);
+		buttonVolumeSound.SetScrollLevel = Profile.GetFloat(Profile.Keys.VolumeSound, false);
 	}
 
 	void ClickOk(MGUIButton b)
 	{
-		int newWifth = listResolutions[resolutionID].width;
-		int newHeigh = listResolutions[resolutionID].height;
+		int newWidth = listResolutions[resolutionID].width;
+		int newHeight = listResolutions[resolutionID].height;
 		bool newFull = fullScreen;
-		if (newWifth != Display.Width || 
-		    newHeigh != Display.Height || 
+		if (newWidth != Display.Width || 
+		    newHeight != Display.Height || 
 		    newFull != Screen.fullScreen)
 		{
-			Display.SetResolution(newWifth, newHeigh, fullScreen);
+			Display.SetResolution(newWidth, newHeight, fullScreen);
 		}
 		Profile.SetInt(Profile.Keys.ResolutionWidth, listResolutions[resolutionID].width, false);
 		Profile.SetInt(Profile.Keys.ResolutionHeight, listResolutions[resolutionID].height, false);
 		Profile.SetBool(Profile.Keys.FullScreen, fullScreen, false);
-		Profile.SetFloat(Profile.Keys.VolumeMusic, buttonVollumeMusic.GetScrollLevel, false);
-		Profile.SetFloat(Profile.Keys.VolumeSound, buttonVollumeSound.GetScrollLevel, false);
+		Profile.SetFloat(Profile.Keys.VolumeMusic, buttonVolumeMusic.GetScrollLevel, false);
+		Profile.SetFloat(Profile.Keys.VolumeSound, buttonVolumeSound.GetScrollLevel, false);
 		CloseDefault(null);
 	}
 

@@ -31,12 +31,12 @@ public class PanelProfile : MGUIPanel
 		buttons[0].eventPushOnButton += CloseDefault;
 		buttons[1].eventPushOnButton += ClickOk;
 		//init font name size
-		float fontSize = Display.GetRectForResolutuionNew(buttonsPlayer[0].transform.position, 2.9f, 0.2f).width / 17.0f; //17 - количество букв, которые должны попасть в строку
+		float fontSize = Display.GetRectForResolutionNew(buttonsPlayer[0].transform.position, 2.9f, 0.2f).width / 17.0f; //17 - количество букв, которые должны попасть в строку
 		guiStyle.fontSize = Mathf.RoundToInt(fontSize);
 		//init labels pos
 		for (int i = 0; i < buttonsPlayer.Length; i++)
 		{
-			namesPos[i] = Display.GetRectForResolutuionNew(buttonsPlayer[i].transform.position, 2.9f, 0.2f);
+			namesPos[i] = Display.GetRectForResolutionNew(buttonsPlayer[i].transform.position, 2.9f, 0.2f);
 		}
 		names = Profile.GetNames();
 		ShowTicProf(Profile.ActiveProfile);

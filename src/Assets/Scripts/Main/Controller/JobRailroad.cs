@@ -5,13 +5,13 @@ public class JobRailroad: Job
 public MeshRenderer  badPlask;
 public AudioClip []soundHit;
 public TrainStopper stopper;
-public GameObject fxRepaer;
+public GameObject fxRepair;
 
 protected override void FxLoopHit()
 {
 base.FxLoopHit();
 Sound.Play(soundHit);
-GameObject.Instantiate(fxRepaer,transform.position,new Quaternion());
+GameObject.Instantiate(fxRepair,transform.position,new Quaternion());
 }
 public override void WorkerEndJob()
 {

@@ -4,7 +4,7 @@ public class JobRiverWall: Job
 {
 public MeshRenderer [] repairPlask;
 public AudioClip []soundHit;
-public GameObject fxRepaer;
+public GameObject fxRepair;
 
 int repair;
 public AudioClip clipEndStadia;
@@ -19,7 +19,7 @@ protected override void FxLoopHit()
 {
 base.FxLoopHit();
 Sound.Play(soundHit);
-GameObject.Instantiate(fxRepaer,transform.position,new Quaternion());
+GameObject.Instantiate(fxRepair,transform.position,new Quaternion());
 }
 public override void WorkerEndJob()
 {

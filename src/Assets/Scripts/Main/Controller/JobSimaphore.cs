@@ -4,7 +4,7 @@ public class JobSimaphore: Job
 {
 public MeshFilter plask;
 public Mesh colorNormal;
-public Mesh colorRad;
+public Mesh colorRed;
 public Mesh colorGreen;
 public TrainStopper stopper;
 public Mesh meshRepair;
@@ -15,7 +15,7 @@ public IcoPingPong icoAttention;
 //...................................
 Train train;
 ControllerRent rent;
-bool showRad;
+bool showRed;
 //------------------------------
 protected override void Awake()
 {
@@ -30,7 +30,7 @@ _this=null;
 
 BalanceJob balanceWork;
 bool repair;
-bool trainStoping;
+bool trainStopping;
 
 protected override void Start()
 {
@@ -51,27 +51,27 @@ protected override void Update()
 base.Update();
 if(repair==false)
   {
-   if(!showRad)
+   if(!showRed)
 	 {
 	  if(rent.Stop())stopper.activate=true;
 	 }
 
-   if(showRad)
+   if(showRed)
 	 {
 	  if(!rent.Stop())
 		{
-	     showRad=false;
+	     showRed=false;
 	     plask.mesh=colorNormal;
 		}
 	 }
-   if(trainStoping==false)
+   if(trainStopping==false)
 	 {
 	  if(stopper.activate && stopper.GetFirstContact)
         {
-         trainStoping=true;
-		 showRad=true;
+         trainStopping=true;
+		 showRed=true;
 		 icoAttention.Play=true;
-		 plask.mesh=colorRad;
+		 plask.mesh=colorRed;
 		 GUIInfo.UpdateEvent();
         }
 	 }
@@ -87,7 +87,7 @@ if(repair==false)
    train.SimaphoreOpen();
    rent.StartMoveTrainOnLevel();
    stopper.activate=false;
-   trainStoping=false;
+   trainStopping=false;
    plask.mesh=colorGreen;
    icoAttention.Play=false;
   }
@@ -111,7 +111,7 @@ else
  {
   repair=false;
   balance=balanceWork;
-  rent.EndRepaerSimaphore();
+  rent.EndRepairSimaphore();
   plask.mesh=colorNormal;
   ControllerFx.Add(FxType.Dust,transform.position);
 

@@ -10,15 +10,15 @@ public BalanceJob balanceStation;
 
 bool contact;
 
-protected override void NowEndRepaer()
+protected override void NowEndRepair()
 {
- stoper.activate=true;
+ stopper.activate=true;
  balance=balanceStation;
 }
 protected override void Update()
 {
 base.Update();
-if(stoper.GetFirstContact)
+if(stopper.GetFirstContact)
  {
   if(!contact)
   {
@@ -37,7 +37,7 @@ public override Mesh GetInfoDescriptions
 {
  get
   {
-  if(EndRepaer)
+  if(EndRepair)
 	  return infoDescriptionsPastRepair;
    return base.GetInfoDescriptions;
   }
@@ -46,7 +46,7 @@ public override Mesh GetInfoIcon
 {
  get
   {
-  if(EndRepaer)
+  if(EndRepair)
 	  return infoIconsPastRepair;
    return base.GetInfoIcon;
   }
@@ -62,7 +62,7 @@ public override int GetStadiaOrder
 }
 public override void PushingOn()
 {
-if(EndRepaer)
+if(EndRepair)
 	GUIInfo.Activate(InfoType.PriceJob,this);
  else
    base.PushingOn();

@@ -17,7 +17,7 @@ int stumpId;
 float fxFallingValue;
 bool fxFalling;
 
-float fxSlace;
+float fxScale;
 
 protected override void Update()
 {
@@ -35,12 +35,12 @@ if(fxFalling)
    float size=1-fxFallingValue/100;
    shadow.localScale=new Vector3(size,size,size);
   }
-if(fxSlace>1)
+if(fxScale>1)
   {
-   fxSlace=Mathf.Lerp(fxSlace,1,7*Time.deltaTime);
+   fxScale=Mathf.Lerp(fxScale,1,7*Time.deltaTime);
    if(!fxFalling)
-		shadow.localScale=new Vector3(fxSlace,fxSlace,fxSlace);
-   plaskTree.localScale=new Vector3(fxSlace,fxSlace,fxSlace);
+		shadow.localScale=new Vector3(fxScale,fxScale,fxScale);
+   plaskTree.localScale=new Vector3(fxScale,fxScale,fxScale);
   }
 }
 
@@ -52,8 +52,8 @@ if(!fxFalling)
    GameObject.Instantiate(fxDust,transform.position,new Quaternion());
 
    Sound.Play(soundHit);
-   fxSlace=1.07f;
-   plaskTree.localScale=new Vector3(fxSlace,fxSlace,fxSlace);
+   fxScale=1.07f;
+   plaskTree.localScale=new Vector3(fxScale,fxScale,fxScale);
   }
 }
 public override void WorkerEndJob()

@@ -27,7 +27,7 @@ public MGUIButton buttonExitToMenu;
 public Mesh[] meshesFaces;
 
 public static HistoryDialogController _this;
-public string loadScaneOnSkip;
+public string loadSceneOnSkip;
 public bool isPlaying=true;
 
 float[] alpha=new float[2];
@@ -55,9 +55,9 @@ ScreenFade.SwitchScene(Scenes.NameMenu,false);
 }
 void Skip(MGUIButton b)
 {
-  if(loadScaneOnSkip!=string.Empty)
+  if(loadSceneOnSkip!=string.Empty)
   {
-  ScreenFade.SwitchScene(loadScaneOnSkip,false);
+  ScreenFade.SwitchScene(loadSceneOnSkip,false);
   }
 else
   End();

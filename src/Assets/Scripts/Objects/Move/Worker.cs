@@ -105,7 +105,7 @@ public class Worker : MoveUnit {
 
 		if(moveToJob)
 		{
-			StopInPointJop();
+			StopInPointJob();
 			moveToJob = false;
 		}
 
@@ -114,7 +114,7 @@ public class Worker : MoveUnit {
 		walkPast = false;
 	}
 
-	void StopInPointJop()	//останавливается в точке задания
+	void StopInPointJob()	//останавливается в точке задания
 	{
 		if(walkPast)
 		{
@@ -170,7 +170,7 @@ public class Worker : MoveUnit {
 		}
 		Clear();
 
-		buildingWorkCenter.UpdateCounWorkers();
+		buildingWorkCenter.UpdateCountWorkers();
 	}
 	#endregion
 
@@ -198,7 +198,7 @@ public class Worker : MoveUnit {
 		}
 		return b;
 	}
-	public void JobComlited()	//задание выполнено, возвращаемся домой
+	public void JobCompleted()	//задание выполнено, возвращаемся домой
 	{
 		isCargo = job.balance.cargo;
 		if(!isCargo)isJob = false;

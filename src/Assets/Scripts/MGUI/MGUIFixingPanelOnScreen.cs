@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class MGUIFfixingPanelOnScreen : MonoBehaviour
+public class MGUIFixingPanelOnScreen : MonoBehaviour
 {
 	public enum PointOnScreen
 	{
@@ -14,13 +14,13 @@ public class MGUIFfixingPanelOnScreen : MonoBehaviour
 	}
 
 	public PointOnScreen point;
-	private float distentionZ;
+	private float distanceZ;
 	private Camera cam;
 
 	private void Awake ()
 	{
 		cam = GameObject.FindGameObjectWithTag ("CameraGUI").GetComponent<Camera> ();
-		distentionZ = transform.localPosition.z;
+		distanceZ = transform.localPosition.z;
 		UpdatePosition ();
 		Display.EventReplaceResolution += UpdatePosition;
 	}
@@ -52,7 +52,7 @@ public class MGUIFfixingPanelOnScreen : MonoBehaviour
 		}
 		
 		Ray ray = cam.ScreenPointToRay (rayPointOfScreen);
-		transform.position = ray.GetPoint (distentionZ);
+		transform.position = ray.GetPoint (distanceZ);
 	}
 
 	private void OnDestroy ()
