@@ -6,8 +6,6 @@ public class SceneMenuCloudCreator : MonoBehaviour {
 	public GameObject prefCloud;
 	float timerToCreate;
 	
-	private
-	
 	// Use this for initialization
 	void Start () {
 		for(int i = 0; i < 10; i++) {

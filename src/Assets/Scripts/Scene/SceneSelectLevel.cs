@@ -137,7 +137,6 @@ public class SceneSelectLevel : MonoBehaviour {
 			BookButton newBook = (BookButton) b;
 			oldBook = newBook;
 			newBook.ShowMetka = true;
-			newBook.ShowMetka = true;
 			
 			trLevelMetka.localPosition = new Vector3(
 				newBook.bookTransform.position.x,
