@@ -8,6 +8,7 @@ public class ProfileRulesTests
 {
 	public ProfileRulesTests()
 	{
+		Engine.Reset();
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt");
 	}
 
