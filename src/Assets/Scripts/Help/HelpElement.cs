@@ -137,6 +137,7 @@ public class HelpElement : MonoBehaviour
 	
 	public void EndHelpElement()
 	{
+		if(!activate) return;
 		if(hideDialogOnEnd)GUICharactersGame._this.HideDialog(facePos);
 		if(hideFaceOnEnd)GUICharactersGame._this.HideFace(facePos);
 		Deactivate();
@@ -191,7 +192,7 @@ public class HelpElement : MonoBehaviour
 		
 		if(skipIsNoTimer && !BalanceLevel._this.isTimer)
 		{
-			EndHelpElement(); playFx = false;
+			EndHelpElement(); playFx = false; return;
 		}
 		
 		if(playFx)
