@@ -249,8 +249,8 @@ public class ControllerMusic : MonoBehaviour
 	{		
 		if(_this.theme != MusicTheme.Menu)
 		{
-			_this.ActivateStadia(MusicStadia.Gameplay);
 			_this.clipsToPause = 0;
+			_this.ActivateStadia(MusicStadia.Gameplay);
 		}
 	}
 }

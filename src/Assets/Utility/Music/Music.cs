@@ -55,7 +55,7 @@ public class Music : MonoBehaviour
 		}
 		else
 		{//отключаем				
-			if(volume > 0)
+			if(volume > 0 || clipForReplace != null)
 			{
 				volume -= TimePause.deltaTime * speedForSmooth;
 				if(volume <= 0)
@@ -93,7 +93,7 @@ public class Music : MonoBehaviour
 
 	public void PlayReplace(AudioClip clip, bool rndTimeStart, float speedSmooth)
 	{
-		volume = levelVolume;
+		volume = Mathf.Min(volume, levelVolume);
 		speedForSmooth = speedSmooth;
 		smoothPlay = false;
 		playing = false;
@@ -103,7 +103,7 @@ public class Music : MonoBehaviour
 
 	public void StopSmooth(float speedSmooth)
 	{
-		volume = levelVolume;
+		volume = Mathf.Min(volume, levelVolume);
 		speedForSmooth = speedSmooth;
 		smoothPlay = false;
 		playing = false;
