@@ -76,7 +76,7 @@ public class Worker : MoveUnit {
 					timerTrace = 0;
 					Transform t = Instantiate(prefTrace).transform;
 					t.position = _transform.position;
-					t.rotation = new Quaternion(t.rotation.x, _transform.rotation.y, t.rotation.z, t.rotation.w);
+					t.rotation = Quaternion.Euler(t.eulerAngles.x, _transform.eulerAngles.y, t.eulerAngles.z);
 					if(traceP)
 					{
 						t.Translate(0,0,0.07f);
