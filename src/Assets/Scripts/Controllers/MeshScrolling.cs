@@ -62,8 +62,8 @@ public class MeshScrolling : MonoBehaviour
 	//===========================================================
 	private void Start()
 	{
-		SetFrame(startKeysFrameX[currentKey], startKeysFrameY[currentKey]);
-		currentFrameX = startKeysFrameX[currentKey];
+		if (!rndFrameX) currentFrameX = startKeysFrameX[currentKey];
+		SetFrame(currentFrameX, startKeysFrameY[currentKey]);
 		currentFrameY = startKeysFrameY[currentKey];
 	}
 
