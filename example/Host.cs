@@ -27,6 +27,13 @@ public static class Host
 
 	static void Print(string line) { if (output != null) output(line); }
 
+	static bool Number(string text, out float value)
+	{
+		if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value)) return true;
+		Print("not a number: '" + text + "'");
+		return false;
+	}
+
 	/// <summary>Runs one typed command.</summary>
 	public static void Run(string line)
 	{
@@ -40,7 +47,7 @@ public static class Host
 			case "release": Touch(Input.mousePosition, TouchPhase.Ended); break;
 			case "key": Key(arg); break;
 			case "type": Input.Type(arg.Replace("\\n", "\n").Replace("\\b", "\b")); Frames(arg.Length + 1); break;
-			case "wait": Frames((int)Math.Round(float.Parse(arg, CultureInfo.InvariantCulture) / STEP)); break;
+			case "wait": float seconds; if (Number(arg, out seconds)) Frames((int)Math.Round(seconds / STEP)); break;
 			case "look": foreach (string l in Look.Lines()) Print(l); Engine.soundsPlayed.Clear(); break;
 			case "load": Engine.LoadScene(arg); break;
 			default: Print("unknown command: " + p[0] + " (tap NAME, drag NAME DX, hold NAME, release, key KEY, type TEXT, wait SECONDS, look, load SCENE)"); break;
@@ -89,7 +96,8 @@ public static class Host
 		string[] p = arg.Split(' ');
 		GameObject go = Named(p[0]);
 		if (go == null) return;
-		float dx = p.Length > 1 ? float.Parse(p[1], CultureInfo.InvariantCulture) : 0;
+		float dx = 0;
+		if (p.Length > 1 && !Number(p[1], out dx)) return;
 		Vector3 from = ScreenPoint(go);
 		Touch(from, TouchPhase.Began);
 		for (int i = 1; i <= 10; i++) Touch(from + new Vector3(dx * i / 10, 0, 0), TouchPhase.Moved);
