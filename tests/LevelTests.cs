@@ -27,7 +27,12 @@ public class JobTests
 		Assert.Equal(JobStatus.WorkerMove, Lv.Status("JobTree"));
 		Assert.Equal(45, Lv.Has(Goods.Cash));
 		Assert.False(BuildingWorkCenter._this.IsFreeWorker);
-		p.Do("wait 2.5");
+		p.Do("wait 1");
+		Transform trace = Host.Find("WorkerTrace").transform, worker = Object.FindObjectsOfType<Worker>().First(w => w.IsJob).transform;
+		Quaternion q = trace.rotation;
+		Assert.Equal(1, q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w, 3);   // a step, turned the worker's way
+		Assert.Equal(worker.eulerAngles.y, trace.eulerAngles.y, 1);
+		p.Do("wait 1.5");
 		Assert.Equal(JobStatus.Worker, Lv.Status("JobTree"));
 		p.Do("wait 3");
 		Assert.Equal(JobStatus.JobEnd, Lv.Status("JobTree"));
@@ -151,7 +156,10 @@ public class PauseTests
 	{
 		Play p = Lv.Start().Do("tap ButtonMenu", "tap MenuRestart", "wait 0.1", "tap RestartNo", "wait 0.1");
 		Assert.NotNull(Host.Find("PanelMenu"));
-		p.Do("tap MenuRestart", "tap RestartYes", "wait 5");
+		float volume = Music.GetMusic().GetComponent<AudioSource>().volume;   // still fading in
+		p.Do("tap MenuRestart", "tap RestartYes");
+		Assert.True(Music.GetMusic().GetComponent<AudioSource>().volume <= volume);   // it fades out from there
+		p.Do("wait 5");
 		Assert.Equal(new[] { "level loaded: Loading", "level loaded: Level2" }, p.output.Skip(1));
 		p.Do("tap ButtonMenu", "tap MenuExitToMenu", "tap ExitToMenuYes", "wait 2");
 		Assert.Equal("Menu", Application.loadedLevelName);
@@ -180,6 +188,28 @@ public class TutorialTests
 		p.Do("tap HelpNextRight", "wait 1");
 		Assert.False(HelpController.IsActive());
 		Assert.True(Host.Find("ClickToStart").GetComponent<Renderer>().enabled);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void AStepEndsOnce_OnTwoConditionsAtOnce_OrWhenSkippedWithoutTimer(bool skippedWithoutTimer)
+	{
+		Play p = new Play("Level1");
+		HelpElement welcome = Host.Find("HelpStep1").GetComponent<HelpElement>();
+		if (skippedWithoutTimer)
+		{
+			BalanceLevel._this.isTimer = false;
+			welcome.skipIsNoTimer = welcome.endInActivate = true;
+		}
+		else
+		{
+			welcome.goodsWaiting = Goods.Wood;   // 8 wood and a free worker from the start
+			welcome.goodsCount = 8;
+			welcome.goodsIs = welcome.waitingFreeWorker = true;
+		}
+		p.Do("wait 1");
+		Assert.StartsWith("Tap the tree", Says(1));
 	}
 
 	[Fact]

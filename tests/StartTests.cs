@@ -9,8 +9,9 @@ public class StartTests
 	[Fact]
 	public void LogoLanguageLoadingMenu_ThenASecondStartSkipsTheLanguage()
 	{
-		Play p = new Play("Logo").Do("wait 5");
+		Play p = new Play("Logo").Do("wait x", "wait 5");
 		Assert.Equal("SelectFlag", Application.loadedLevelName);
+		Assert.Contains("not a number: 'x'", p.output);
 		p.Do("tap FlagGerman", "wait 2");
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Assert.Equal(2, Profile.GetInt(Profile.Keys.MultilanguageTicLang, false));
