@@ -192,7 +192,7 @@ public class HelpElement : MonoBehaviour
 		
 		if(skipIsNoTimer && !BalanceLevel._this.isTimer)
 		{
-			EndHelpElement(); playFx = false; return;
+			EndHelpElement(); return;
 		}
 		
 		if(playFx)
